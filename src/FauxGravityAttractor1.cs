@@ -1,0 +1,37 @@
+using UnityEngine;
+
+[System.Serializable]
+public class FauxGravityAttractor1 : MonoBehaviour
+{
+    public float gravity;
+
+    public FauxGravityAttractor1()
+    {
+        gravity = -10;
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    /// <summary>
+    /// Called from FauxGravityBody1.Update, so the force runs per rendered frame, not per physics
+    /// step, and ignores mass.
+    /// </summary>
+    public virtual void attract(FauxGravityBody1 body1)
+    {
+        Transform b1Transform = body1.transform;
+        Vector3 gravityUp = (b1Transform.position - transform.position).normalized;
+        Vector3 localUp = b1Transform.up;
+
+        body1.rigidbody.AddForce(gravityUp * gravity);
+        Quaternion targetRotation = Quaternion.FromToRotation(localUp, gravityUp) * b1Transform.rotation;
+        // At 50 * deltaTime the factor reaches 1 at 50 fps, so the turn is near-instant at usual
+        // frame rates.
+        b1Transform.rotation = Quaternion.Slerp(b1Transform.rotation, targetRotation, 50 * Time.deltaTime);
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+[System.Serializable]
+public class FauxGravityBody1 : MonoBehaviour
+{
+    public FauxGravityAttractor1 Attractor;
+    public Transform myTransform;
+
+    public GameObject attrav;
+
+    public FauxGravityBody1()
+    {
+    }
+
+    public virtual void Start()
+    {
+        // Rotation is frozen so only attract() turns the body, keeping its up aligned with the
+        // planet.
+        rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
+        rigidbody.useGravity = false;
+        myTransform = transform;
+
+        attrav = GameObject.FindGameObjectWithTag("World");
+        Attractor = attrav.GetComponent<FauxGravityAttractor1>();
+    }
+
+    public virtual void Update()
+    {
+        // Attractor is not null-checked; a missing "World" object or component throws every frame.
+        Attractor.attract(this);
+    }
+}
