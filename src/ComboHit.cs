@@ -14,8 +14,8 @@ public class ComboHit : MonoBehaviour {
     public float comboBreakDuration;
     public bool ShowComboBreak;
     public ComboHit() {
-        ShowComboHit = new bool[5];
-        ComboHitObj = new GameObject[5];
+        ShowComboHit = new bool[7];
+        ComboHitObj = new GameObject[8];
     }
     /// <summary>
     /// Resets the shared combo count when the scene starts.
