@@ -3,21 +3,36 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from an empty engine and builds its own objects, as a scene would hold them.</summary>
+/// <summary>Each test starts from an empty engine and builds its objects as a scene would hold them, or opens the example's levels.</summary>
 public abstract class Scene
 {
-    protected Scene() => Host.Reset();
+    protected const float Step = 0.02f;
 
-    protected static T Add<T>(string name = "obj", Vector3 position = default) where T : Component
+    protected Scene()
     {
-        var o = new GameObject(name);
-        o.transform.position = position;
-        return o.AddComponent<T>();
+        Host.Reset();
+        Screen.width = 1280;
+        Screen.height = 720;
+        Levels.Register();
     }
 
-    protected static void Run(float seconds, float step = 0.02f)
+    protected static T Add<T>(string name = "obj", Vector3 position = default) where T : Component =>
+        Levels.Make(name, position).AddComponent<T>();
+
+    protected static T Find<T>(string name) where T : Component => (T)GameObject.Find(name).GetComponent(typeof(T));
+
+    /// <summary>Loads a level of the example and runs the frame that wakes it.</summary>
+    protected static void Open(string level)
     {
-        for (float t = 0; t < seconds - 1e-4f; t += step) Host.Frame(step);
+        Application.LoadLevel(level);
+        Input.SetMouseButton(false);
+        Host.Frame(Step);
+        Host.Frame(Step);
+    }
+
+    protected static void Run(float seconds)
+    {
+        for (float t = 0; t < seconds - 1e-4f; t += Step) Host.Frame(Step);
     }
 
     /// <summary>One frame with the left button held (or not) at a screen point.</summary>
@@ -25,7 +40,7 @@ public abstract class Scene
     {
         Input.mousePosition = screen;
         Input.SetMouseButton(held);
-        Host.Frame(0.02f);
+        Host.Frame(Step);
     }
 
     protected static void Click(Vector3 screen)
@@ -33,4 +48,7 @@ public abstract class Scene
         Press(screen);
         Press(screen, false);
     }
+
+    /// <summary>Clicks a point given in viewport units.</summary>
+    protected static void Tap(Vector3 viewport) => Click(Levels.Screen(viewport));
 }
