@@ -36,6 +36,11 @@ public class Vidacoracao : MonoBehaviour
 
     public virtual void addcoracao(int n)
     {
+        // A negative n removes that many hearts, the last ones first.
+        for (; n < 0 && hearts.Count > 0; n++) {
+            Destroy(((Transform)hearts[hearts.Count - 1]).gameObject);
+            hearts.RemoveAt(hearts.Count - 1);
+        }
         int i = 0;
         while (i < n) {
             Transform newHeart = ((GameObject)Instantiate(coracaoprefab.gameObject, transform.position, Quaternion.identity)).transform;
