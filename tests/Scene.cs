@@ -32,7 +32,7 @@ public abstract class Scene
 
     protected static void Run(float seconds)
     {
-        for (float t = 0; t < seconds - 1e-4f; t += Step) Host.Frame(Step);
+        for (int frames = (int)System.Math.Round(seconds / Step); frames > 0; frames--) Host.Frame(Step);
     }
 
     /// <summary>One frame with the left button held (or not) at a screen point.</summary>
