@@ -37,9 +37,8 @@ public class AreaHitBomb : MonoBehaviour
 					var zero = (Zero)obj.GetComponent(typeof(Zero));
 					zero.vida = zero.vida - atkdano;
 					Instantiate(HitEffect, transform.position, transform.rotation);
-					// Knockback uses the forward of the first collider in the array, which may not
-					// be the body that was hit.
-					obj.rigidbody.velocity = colliders[0].transform.forward * -5f;
+					// Knockback pushes the hit body back along its own forward.
+					obj.rigidbody.velocity = colliders[k].transform.forward * -5f;
 					// Destroy is deferred, and because tim is reset, later colliders in this loop
 					// need timedur again before they are hit.
 					Destroy(gameObject);
@@ -53,7 +52,7 @@ public class AreaHitBomb : MonoBehaviour
 					var oraf = (Oraf)obj.GetComponent(typeof(Oraf));
 					oraf.vida = oraf.vida - atkdano;
 					Instantiate(HitEffect, transform.position, transform.rotation);
-					obj.rigidbody.velocity = colliders[0].transform.forward * -5f;
+					obj.rigidbody.velocity = colliders[k].transform.forward * -5f;
 					Destroy(gameObject);
 					tim = 0;
 				}
@@ -65,7 +64,7 @@ public class AreaHitBomb : MonoBehaviour
 					var chloe = (Chloe)obj.GetComponent(typeof(Chloe));
 					chloe.vida = chloe.vida - atkdano;
 					Instantiate(HitEffect, transform.position, transform.rotation);
-					obj.rigidbody.velocity = colliders[0].transform.forward * -5f;
+					obj.rigidbody.velocity = colliders[k].transform.forward * -5f;
 					Destroy(gameObject);
 					tim = 0;
 				}
@@ -77,7 +76,7 @@ public class AreaHitBomb : MonoBehaviour
 					var kura = (Kura)obj.GetComponent(typeof(Kura));
 					kura.vida = kura.vida - atkdano;
 					Instantiate(HitEffect, transform.position, transform.rotation);
-					obj.rigidbody.velocity = colliders[0].transform.forward * -5f;
+					obj.rigidbody.velocity = colliders[k].transform.forward * -5f;
 					Destroy(gameObject);
 					tim = 0;
 				}
@@ -89,7 +88,7 @@ public class AreaHitBomb : MonoBehaviour
 					var koga = (Koga)obj.GetComponent(typeof(Koga));
 					koga.vida = koga.vida - atkdano;
 					Instantiate(HitEffect, transform.position, transform.rotation);
-					obj.rigidbody.velocity = colliders[0].transform.forward * -5f;
+					obj.rigidbody.velocity = colliders[k].transform.forward * -5f;
 					Destroy(gameObject);
 					tim = 0;
 				}
@@ -101,7 +100,7 @@ public class AreaHitBomb : MonoBehaviour
 					var shaw = (Shaw)obj.GetComponent(typeof(Shaw));
 					shaw.vida = shaw.vida - atkdano;
 					Instantiate(HitEffect, transform.position, transform.rotation);
-					obj.rigidbody.velocity = colliders[0].transform.forward * -5f;
+					obj.rigidbody.velocity = colliders[k].transform.forward * -5f;
 					Destroy(gameObject);
 					tim = 0;
 				}
@@ -113,7 +112,7 @@ public class AreaHitBomb : MonoBehaviour
 					var playerController = (PlayerController)obj.GetComponent(typeof(PlayerController));
 					playerController.vida = playerController.vida - atkdano;
 					Instantiate(HitEffect, transform.position, transform.rotation);
-					obj.rigidbody.velocity = colliders[0].transform.forward * -5f;
+					obj.rigidbody.velocity = colliders[k].transform.forward * -5f;
 					Destroy(gameObject);
 					tim = 0;
 				}
