@@ -364,7 +364,7 @@ public class EnemyTests : Scene
         Assert.Equal(2, area.attackRadius);
         Run(0.98f);
         Assert.Equal(4, area.attackRadius);
-        Assert.Equal(90, Quaternion.Angle(Quaternion.identity, skill.transform.rotation), 0);
+        Assert.Equal(90, Angle(Quaternion.identity, skill.transform.rotation), 0);
         Assert.True(Vector3.Distance(skill.newScale, skill.transform.localScale) < 0.05f);
         Run(1.1f);
         var rotation = skill.transform.rotation;

@@ -291,7 +291,7 @@ public class HeroTests : Scene
         walker.vida = 1;
         Click(Center);
         Assert.True(Vector3.Distance(new Vector3(10, 0, 10), walker.destinationPosition) < 0.01f);
-        Assert.InRange(Quaternion.Angle(Quaternion.Euler(0, 45, 0), walker.transform.rotation), 0, 5);
+        Assert.InRange(Angle(Quaternion.Euler(0, 45, 0), walker.transform.rotation), 0, 5);
         Run(2);
         Assert.Equal(0, walker.moveSpeed);
         Assert.InRange(Vector3.Distance(walker.destinationPosition, walker.transform.position), 3, 5);
@@ -351,7 +351,7 @@ public class HeroTests : Scene
         Run(0.5f);
         float rolled = ball.transform.position.z;
         Assert.True(rolled > 0.1f);
-        Assert.Equal(rolled / Mathf.PI * 360, Quaternion.Angle(Quaternion.identity, ball.transform.rotation), 0);
+        Assert.Equal(rolled / Mathf.PI * 360, Angle(Quaternion.identity, ball.transform.rotation), 0);
     }
 
     [Fact]

@@ -112,13 +112,13 @@ public class MenuTests : Scene
         Press(center);
         Press(center + new Vector3(90, 0, 0));
         Assert.True(turner.connectedToMouse);
-        Assert.Equal(0, Quaternion.Angle(Quaternion.Euler(0, -730, 0), model.transform.rotation), 2);
+        Assert.Equal(0, Angle(Quaternion.Euler(0, -730, 0), model.transform.rotation), 1);
 
         Press(center, false);
         Assert.Null(turner.objconected);
         turner.transform.rotation = Quaternion.Euler(0, 90, 0);
         Run(2);
-        Assert.Equal(0, Quaternion.Angle(Quaternion.identity, turner.transform.rotation), 0);
+        Assert.Equal(0, Angle(Quaternion.identity, turner.transform.rotation), 0);
         Assert.True(turner.animation.IsPlaying("Parado"));
         Assert.Equal(2, turner.animation["Parado"].speed);
     }

@@ -49,6 +49,12 @@ public abstract class Scene
         Press(screen, false);
     }
 
+    /// <summary>The angle in degrees between two rotations, and between two directions.</summary>
+    protected static float Angle(Quaternion a, Quaternion b) =>
+        (float)System.Math.Acos(System.Math.Min(1, System.Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w))) * 2 * Mathf.Rad2Deg;
+    protected static float Angle(Vector3 a, Vector3 b) =>
+        (float)System.Math.Acos(Mathf.Clamp(Vector3.Dot(a.normalized, b.normalized), -1, 1)) * Mathf.Rad2Deg;
+
     /// <summary>Clicks a point given in viewport units.</summary>
     protected static void Tap(Vector3 viewport) => Click(Levels.Screen(viewport));
 }

@@ -149,8 +149,6 @@ namespace UnityEngine
 
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
         public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-        public static float Angle(Quaternion a, Quaternion b) =>
-            (float)Math.Acos(Math.Min(Math.Abs(Dot(Normalize(a), Normalize(b))), 1)) * 2 * Mathf.Rad2Deg;
 
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
         {
