@@ -233,10 +233,8 @@ public class EnemyTests : Scene
     [InlineData(7)]
     public void AreaHitEnemyHurtsTheHeroCloneOnceAfterItsTime(int chosen)
     {
-        PlayerPrefs.SetInt("PlayerSelecionado", chosen);
-        Open("World");
-        var body = GameObject.FindGameObjectWithTag("Player");
-        dynamic hero = body.GetComponent(Levels.Heroes[chosen]);
+        var hero = Hero(chosen);
+        GameObject body = hero.gameObject;
         var area = Area<AreaHitEnemy>(body.transform.position, 1 << Levels.HeroLayer);
         Run(0.1f);
         Assert.Equal(5, (int)hero.vida);
@@ -252,10 +250,8 @@ public class EnemyTests : Scene
     [InlineData(6)]
     public void AreaHitEnemySparesAnInvulnerableHeroAndIsSpent(int chosen)
     {
-        PlayerPrefs.SetInt("PlayerSelecionado", chosen);
-        Open("World");
-        var body = GameObject.FindGameObjectWithTag("Player");
-        dynamic hero = body.GetComponent(Levels.Heroes[chosen]);
+        var hero = Hero(chosen);
+        GameObject body = hero.gameObject;
         hero.invensivel = true;
         var area = Area<AreaHitEnemy>(body.transform.position, 1 << Levels.HeroLayer);
         Run(0.2f);
@@ -267,11 +263,8 @@ public class EnemyTests : Scene
     [Fact]
     public void AreaHitBombHurtsAndKnocksBackTheBodyItHits()
     {
-        PlayerPrefs.SetInt("PlayerSelecionado", 2);
-        Open("World");
-        var planet = GameObject.FindGameObjectWithTag("World");
-        planet.transform.rotation = Quaternion.Euler(0, 90, 0);
-        Oraf oraf = Find<Oraf>("Oraf(Clone)");
+        Oraf oraf = Hero(2);
+        GameObject.FindGameObjectWithTag("World").transform.rotation = Quaternion.Euler(0, 90, 0);
         var area = Area<AreaHitBomb>(oraf.transform.position, 1 << Levels.HeroLayer | 1 << Levels.GroundLayer);
         Run(0.1f);
         Assert.Equal(3, oraf.vida);

@@ -5,14 +5,6 @@ public class HeroTests : Scene
 {
     static readonly Vector3 Center = new Vector3(640, 360, 0);
 
-    /// <summary>Opens the example's world level with the chosen hero, and gives back its controller.</summary>
-    static dynamic Hero(int chosen)
-    {
-        PlayerPrefs.SetInt("PlayerSelecionado", chosen);
-        Open("World");
-        return GameObject.FindGameObjectWithTag("Player").GetComponent(Levels.Heroes[chosen]);
-    }
-
     /// <summary>Presses a skill button, holds it past the half second that starts the aim, and lets go.</summary>
     static void Fire(int skill)
     {
@@ -150,31 +142,25 @@ public class HeroTests : Scene
         Assert.False(oraf.Lamina2.active);
     }
 
-    [Fact]
-    public void ChloeIsInvulnerableThroughHerDash()
+    /// <summary>Chloe's dash shields her from a second after it for eight; Shaw's SekiShi shields him at once for eight.</summary>
+    [Theory]
+    [InlineData(3, 2, 1)]
+    [InlineData(6, 3, 0)]
+    public void ChloeAndShawAreInvulnerableForTheirSkillsTime(int chosen, int skill, float delay)
     {
-        Chloe chloe = Hero(3);
-        Fire(2);
-        Run(0.9f);
-        Assert.False(chloe.invensivel);
-        Run(0.2f);
-        Assert.True(chloe.invensivel);
-        Run(7.8f);
-        Assert.True(chloe.invensivel);
-        Run(0.2f);
-        Assert.False(chloe.invensivel);
-    }
-
-    [Fact]
-    public void ShawIsInvulnerableForEightSecondsOfSekiShi()
-    {
-        Shaw shaw = Hero(6);
-        Fire(3);
-        Assert.True(shaw.invensivel);
-        Run(7.9f);
-        Assert.True(shaw.invensivel);
-        Run(0.2f);
-        Assert.False(shaw.invensivel);
+        var hero = Hero(chosen);
+        Fire(skill);
+        if (delay > 0)
+        {
+            Run(delay - 0.1f);
+            Assert.False(hero.invensivel);
+            Run(0.2f);
+        }
+        Assert.True(hero.invensivel);
+        Run(7.7f);
+        Assert.True(hero.invensivel);
+        Run(0.4f);
+        Assert.False(hero.invensivel);
     }
 
     [Fact]

@@ -30,6 +30,14 @@ public abstract class Scene
         Host.Frame(Step);
     }
 
+    /// <summary>Opens the example's world level with the chosen hero, and gives back its controller.</summary>
+    protected static dynamic Hero(int chosen)
+    {
+        PlayerPrefs.SetInt("PlayerSelecionado", chosen);
+        Open("World");
+        return GameObject.FindGameObjectWithTag("Player").GetComponent(Levels.Heroes[chosen]);
+    }
+
     protected static void Run(float seconds)
     {
         for (int frames = (int)System.Math.Round(seconds / Step); frames > 0; frames--) Host.Frame(Step);

@@ -32,10 +32,11 @@ namespace UnityEngine
         /// <summary>An object outside the scene: no messages, finds or physics reach it; its Instantiate copies join the scene.</summary>
         public static GameObject Prefab(string name) => new GameObject(name) { isPrefab = true };
 
-        /// <summary>Clears the scene, the saved preferences, the input and the clock.</summary>
+        /// <summary>Clears the scene, the ignored layer pairs, the saved preferences, the input and the clock.</summary>
         public static void Reset()
         {
             ClearScene();
+            Physics.ClearIgnored();
             drawn.Clear();
             PlayerPrefs.DeleteAll();
             Input.Clear();
@@ -161,7 +162,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject original, Transform parent, Dictionary<object, object> map, List<Component> copies)
         {
-            var copy = new GameObject(original.name, true) { tag = original.tag, layer = original.layer, active = original.active };
+            var copy = new GameObject(original.name, false) { tag = original.tag, layer = original.layer, active = original.active };
             map[original] = copy;
             foreach (var c in original.components.Where(c => !c.destroyed))
             {

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -50,11 +49,12 @@ namespace UnityEngine
         public bool active = true;
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, false) { AddComponent<Transform>(); }
-        internal GameObject(string name, bool clone)
+        public GameObject(string name) : this(name, true) { }
+        internal GameObject(string name, bool withTransform)
         {
             this.name = name;
             Host.objects.Add(this);
+            if (withTransform) AddComponent<Transform>();
         }
 
         public Transform transform => (Transform)components[0];

@@ -14,9 +14,9 @@ namespace UnityEngine
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) =>
             ignored[layer1, layer2] = ignored[layer2, layer1] = ignore;
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored[layer1, layer2];
 
         internal static void Clear() => touching.Clear();
+        internal static void ClearIgnored() => Array.Clear(ignored);
 
         static List<SphereCollider> Colliders() =>
             Host.Scene().SelectMany(o => o.components.OfType<SphereCollider>()).Where(c => c.enabled && !c.destroyed).ToList();
