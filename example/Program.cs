@@ -58,10 +58,10 @@ public static class Program
 
     static void Say(string what) => Console.WriteLine($"[{Application.loadedLevelName}] {what}");
 
-    /// <summary>Runs frames until the condition holds or the seconds run out.</summary>
+    /// <summary>Runs frames until the condition holds, the seconds run out or the game quits.</summary>
     static void Until(Func<bool> done, float seconds)
     {
-        for (float t = 0; t < seconds && !done(); t += Frame) Host.Frame(Frame);
+        for (float t = 0; t < seconds && !done() && !Host.quit; t += Frame) Host.Frame(Frame);
     }
 
     /// <summary>Presses and releases the left button over a point given in viewport units.</summary>
