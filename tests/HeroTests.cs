@@ -14,13 +14,7 @@ public class HeroTests : Scene
     }
 
     [Theory]
-    [InlineData(1)]
-    [InlineData(2)]
-    [InlineData(3)]
-    [InlineData(4)]
-    [InlineData(5)]
-    [InlineData(6)]
-    [InlineData(7)]
+    [MemberData(nameof(EveryHero))]
     public void HeroWalksToATappedPointOnceTheGuiLockEnds(int chosen)
     {
         var hero = Hero(chosen);

@@ -30,6 +30,9 @@ public abstract class Scene
         Host.Frame(Step);
     }
 
+    /// <summary>The heroes' numbers as "PlayerSelecionado" saves them: 1 Zero to 7 Gio.</summary>
+    public static TheoryData<int> EveryHero => new TheoryData<int> { 1, 2, 3, 4, 5, 6, 7 };
+
     /// <summary>Opens the example's world level with the chosen hero, and gives back its controller.</summary>
     protected static dynamic Hero(int chosen)
     {
