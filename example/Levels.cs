@@ -138,7 +138,6 @@ public static class Levels
         planet.tag = "World";
         planet.layer = GroundLayer;
         planet.AddComponent<SphereCollider>().radius = 50;
-        planet.AddComponent<FauxGravityAttractor>();
 
         var camera = Make("Main Camera", new Vector3(0, 70, -15));
         camera.AddComponent<Camera>().tag = "MainCamera";
