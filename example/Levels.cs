@@ -145,8 +145,8 @@ public static class Levels
 
         for (int n = 1; n <= 3; n++) Gui<GUITexture>("Skill" + n, Skill(n));
 
-        int chosen = PlayerPrefs.GetInt("PlayerSelecionado");
-        UnityEngine.Object.Instantiate(HeroPrefab(chosen), HeroStart, Quaternion.identity);
+        var spawner = Make("PlayerSpawner", HeroStart).AddComponent<PlayerSpawner>();
+        for (int n = 1; n <= 7; n++) spawner.Players[n] = HeroPrefab(n);
 
         var coin = Make("Coin", CoinAt);
         coin.tag = "Coin";

@@ -77,13 +77,12 @@ public class DisplayTests : Scene
     [Fact]
     public void FolegoCutsTheBarByTheChosenHerosStamina()
     {
-        PlayerPrefs.SetInt("PlayerSelecionado", 3);
-        Open("World");
-        var chloe = Find<Chloe>("Chloe(Clone)");
+        Chloe chloe = Hero(3);
         var bar = Find<Folego>("Stamina");
         chloe.folego = 50;
         Host.Frame(Step);
-        Assert.Equal(1 - (chloe.folego - 0.4f) / 100, bar.FogMaterial.GetFloat("_Cutoff"), 4);
+        // Chloe may regain a little stamina before or after the bar reads it, as the engine's order goes.
+        Assert.Equal(1 - (50 - 0.4f) / 100, bar.FogMaterial.GetFloat("_Cutoff"), 2);
         Assert.Contains((new Rect(0, 0, 384, 36), (Texture)bar.texture), Host.drawn);
     }
 

@@ -17,8 +17,10 @@ public class HeroTests : Scene
     [MemberData(nameof(EveryHero))]
     public void HeroWalksToATappedPointOnceTheGuiLockEnds(int chosen)
     {
-        var hero = Hero(chosen);
+        var hero = Hero(chosen, "IceWorld");
         Transform body = hero.transform;
+        Assert.Equal(body.gameObject, Assert.Single(GameObject.FindGameObjectsWithTag("Player")));
+        Assert.Equal(new[] { "Zero", "Oraf", "Chloe", "Kura", "Koga", "Shaw", "Gio" }[chosen - 1] + "(Clone)", body.name);
         Press(Center);
         Run(2.5f);
         Press(Center, false);

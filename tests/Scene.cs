@@ -33,11 +33,15 @@ public abstract class Scene
     /// <summary>The heroes' numbers as "PlayerSelecionado" saves them: 1 Zero to 7 Gio.</summary>
     public static TheoryData<int> EveryHero => new TheoryData<int> { 1, 2, 3, 4, 5, 6, 7 };
 
-    /// <summary>Opens the example's world level with the chosen hero, and gives back its controller.</summary>
-    protected static dynamic Hero(int chosen)
+    /// <summary>
+    /// Opens one of the example's world levels with the chosen hero, and gives back its controller;
+    /// the level's PlayerSpawner makes the hero as it starts, and the hero starts a frame later.
+    /// </summary>
+    protected static dynamic Hero(int chosen, string world = "World")
     {
         PlayerPrefs.SetInt("PlayerSelecionado", chosen);
-        Open("World");
+        Open(world);
+        Host.Frame(Step);
         return GameObject.FindGameObjectWithTag("Player").GetComponent(Levels.Heroes[chosen]);
     }
 
