@@ -171,7 +171,6 @@ Physics.IgnoreLayerCollision (2,4, true);
 		
 		
 		
-        destinationPosition = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 		// The plane passes through our own position with an upward normal, so clicks are projected
 		// onto our current height.
 		if (playerPlane.Raycast (ray, out hitdist))
@@ -181,6 +180,8 @@ Physics.IgnoreLayerCollision (2,4, true);
 			
             targetPoint = ray.GetPoint(hitdist);
 		    targetRotation = Quaternion.LookRotation(targetPoint - transform.position);
+		    destinationPosition = targetPoint;
+		    transform.rotation = targetRotation;
 
 		
 		

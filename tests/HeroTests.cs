@@ -239,24 +239,32 @@ public class HeroTests : Scene
     }
 
     [Fact]
-    public void PlanetPlayerControllerWalksAlongItsForwardTowardTheClick()
+    public void PlanetPlayerControllerTurnsToTheTappedGroundPointAndWalksThere()
     {
-        var planet = Stage();
-        var camera = Add<Camera>("Above", new Vector3(0, 10, 20));
-        var walker = Add<PlanetPlayerController>();
+        var camera = Add<Camera>("Camera", new Vector3(0, 10, 30));
+        var walker = Add<PlanetPlayerController>("Walker", new Vector3(0, 1, 0));
         walker.myTransform = walker.transform;
-        walker.planet = planet;
+        walker.planet = Levels.Make("Planet", new Vector3(0, -50, 0)).transform;
         walker.cam = camera;
         walker.grouded = true;
         walker.vida = 1;
-        camera.tag = "MainCamera";
-        Camera.main.tag = "Untagged";
+        foreach (var point in new[] { new Vector3(10, 1, 20), new Vector3(-15, 1, 5) })
+        {
+            camera.transform.LookAt(point, Vector3.up);
+            Click(Center);
+            Assert.Equal(15, walker.moveSpeed);
+            Assert.True(Vector3.Distance(point, walker.destinationPosition) < 0.01f);
+            Assert.InRange(Angle(walker.transform.forward, point - walker.transform.position), 0, 1);
+            Run(3);
+            Assert.Equal(0, walker.moveSpeed);
+            Assert.InRange(Vector3.Distance(point, walker.transform.position), 3, 5);
+        }
+
+        camera.transform.LookAt(new Vector3(0, 20, 0), Vector3.up);
+        var (destination, facing) = (walker.destinationPosition, walker.transform.rotation);
         Click(Center);
-        Assert.Equal(15, walker.moveSpeed);
-        Run(2);
-        Assert.Equal(0, walker.moveSpeed);
-        Assert.Equal(0, walker.transform.position.x, 3);
-        Assert.InRange(walker.transform.position.z, 15, 17.5f);
+        Assert.Equal(destination, walker.destinationPosition);
+        Assert.Equal(facing, walker.transform.rotation);
     }
 
     [Fact]
