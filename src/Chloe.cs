@@ -180,7 +180,7 @@ public class Chloe : MonoBehaviour {
                     (Skill1).guiTexture.color = skill1Color;
                     StartCoroutine_Auto(Slash());
                 }
-            }
+            } else if (Input.GetButtonUp("Fire1")) { Skill1b = false; skillHoldTimer = 0; }
         }
         if (Input.GetButtonDown("Fire1") && (Skill2).HitTest(Input.mousePosition)) {
             tocandoemGUIs = true;
@@ -201,7 +201,7 @@ public class Chloe : MonoBehaviour {
                     (Skill2).guiTexture.color = skill2Color;
                     StartCoroutine_Auto(Investida());
                 }
-            }
+            } else if (Input.GetButtonUp("Fire1")) { Skill2b = false; skillHoldTimer = 0; }
         }
         if (Input.GetButtonDown("Fire1") && (Skill3).HitTest(Input.mousePosition)) {
             tocandoemGUIs = true;
@@ -221,7 +221,7 @@ public class Chloe : MonoBehaviour {
                     (Skill3).guiTexture.color = skill3Color;
                     StartCoroutine_Auto(SekiShi());
                 }
-            }
+            } else if (Input.GetButtonUp("Fire1")) { Skill3b = false; skillHoldTimer = 0; }
         }
         // Health is clamped to 0..MaxVida; reaching 0 destroys the hero.
         if (vida > MaxVida) vida = MaxVida;
@@ -261,11 +261,11 @@ public class Chloe : MonoBehaviour {
         // Any collider tagged Enemy within attackRange on the given layers turns attacking on;
         // Ataque turns it off again.
         for (var i = 0; i < (colliders).Length; i++) if ((colliders[i]).tag == "Enemy") attack = true;
-        // Movement stops within 3 units of the target point, and speed is zeroed inside 5. The
+        // Movement stops within 3 units of the target point, and speed is zeroed there too. The
         // distance is measured after the step, so the check uses the previous frame's value.
         if (!(destinationDistance <= 3f)) myTransform.position = Vector3.MoveTowards(myTransform.position, destinationPosition, moveSpeed * (Time.deltaTime));
         destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
-        if (!(destinationDistance >= 5f)) moveSpeed = 0;
+        if (!(destinationDistance >= 3f)) moveSpeed = 0;
         // Move orders are taken only while grounded and not touching a skill button, and only when
         // the ray hits something tagged World within 200 units.
         if (Input.GetButton("Fire1") && !tocandoemGUIs) {

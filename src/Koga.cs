@@ -77,7 +77,7 @@ public class Koga : MonoBehaviour {
 	}
 	public virtual void  Start (){
 		planet = GameObject.FindGameObjectWithTag ("World").transform;
-		// Layer pairs ignored for the whole session; Investida toggles 9/8 and tap-walking
+		// Layer pairs ignored for the whole session; Investida sets 9/8 ignored again and tap-walking
 		// re-enables 9/10 at runtime.
 		Physics.IgnoreLayerCollision (8, 9);
 		Physics.IgnoreLayerCollision (8, 8);
@@ -171,7 +171,7 @@ public virtual void Update() {
 						SetAlpha(Skill1, 0.1f);
 						StartCoroutine (Slash ());
 				}
-			}
+			} else if (Input.GetButtonUp ("Fire1")) { Skill1b = false; tim3 = 0; }
 	}
 #endregion
 #region skill2
@@ -196,7 +196,7 @@ public virtual void Update() {
 						SetAlpha(Skill2, 0.1f);
 						StartCoroutine (Investida ());
 					}
-			}
+			} else if (Input.GetButtonUp ("Fire1")) { Skill2b = false; tim3 = 0; }
 	}
 #endregion
 #region skill3
@@ -220,7 +220,7 @@ public virtual void Update() {
 						SetAlpha(Skill3, 0.1f);
 						StartCoroutine (SekiShi ());
 				}
-			}
+			} else if (Input.GetButtonUp ("Fire1")) { Skill3b = false; tim3 = 0; }
 	}
 #endregion
 	if (vida > MaxVida)vida = MaxVida;
@@ -271,12 +271,12 @@ public virtual void Update() {
 		}
 	}
 	
-	// Moves only while more than 3 units away, and speed is zeroed under 5, so the hero stops
-	// roughly 3 to 5 units short of the tapped point.
+	// Moves only while more than 3 units away, and speed is zeroed under 3, so the hero stops
+	// about 3 units short of the tapped point.
 	if(destinationDistance > 3)
 	myTransform.position = Vector3.MoveTowards (myTransform.position, destinationPosition, moveSpeed * Time.deltaTime);
 	destinationDistance = Vector3.Distance (destinationPosition, myTransform.position);
-	if (destinationDistance < 5)
+	if (destinationDistance < 3)
 		moveSpeed = 0;
 	if (Input.GetButton ("Fire1") && !tocandoemGUIs) {
 		marcado = false;
@@ -340,8 +340,8 @@ public virtual void Update() {
 		yield return new WaitForSeconds(1);
 		
 		atkanim4 = true;
-		// Ignores collisions between layers 9 and 8 during the dash and restores them after 2.5 s
-		// total.
+		// Ignores collisions between layers 9 and 8 during the dash and leaves them ignored after
+		// it, as Start set them.
 		Physics.IgnoreLayerCollision (9, 8, true);
 		SpiritHand.active = true;
 		
@@ -352,7 +352,7 @@ public virtual void Update() {
 		atkanim4 = false;
 		SpiritHand.active = false;
 		rigidbody.velocity = Vector3.zero;
-		Physics.IgnoreLayerCollision (9, 8, false);
+		Physics.IgnoreLayerCollision (9, 8, true);
 		
 	}
 	public virtual IEnumerator SekiShi() {

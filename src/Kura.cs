@@ -83,8 +83,8 @@ public class Kura : MonoBehaviour {
 	public virtual void Start () {
 		
 		planet = GameObject.FindGameObjectWithTag("World").transform;
-		// Layers 8 to 11 stop colliding with these pairs for the whole session. Investida turns 9
-		// against 8 back on only for the length of its dash.
+		// Layers 8 to 11 stop colliding with these pairs for the whole session. Investida sets 9
+		// against 8 ignored again for its dash and after it.
 		Physics.IgnoreLayerCollision(8, 9, true);//selecao
 		Physics.IgnoreLayerCollision(8, 8, true);//salva objeto
 		Physics.IgnoreLayerCollision(9, 9, true);//chao
@@ -200,7 +200,7 @@ public class Kura : MonoBehaviour {
 					
 					StartCoroutine(Slash());
 				}
-			}
+			} else if(Input.GetButtonUp("Fire1")){ Skill1b = false; SkillHoldTimer = 0; }
 		}
 		
 		if(Input.GetButtonDown("Fire1") && Skill2.HitTest(Input.mousePosition)){
@@ -227,7 +227,7 @@ public class Kura : MonoBehaviour {
 					
 					StartCoroutine(Investida());
 				}
-			}
+			} else if(Input.GetButtonUp("Fire1")){ Skill2b = false; SkillHoldTimer = 0; }
 		}
 		
 		if(Input.GetButtonDown("Fire1") && Skill3.HitTest(Input.mousePosition)){
@@ -254,7 +254,7 @@ public class Kura : MonoBehaviour {
 					
 					StartCoroutine(SekiShi());
 				}
-			}
+			} else if(Input.GetButtonUp("Fire1")){ Skill3b = false; SkillHoldTimer = 0; }
 		}
 			
 
@@ -344,7 +344,7 @@ public class Kura : MonoBehaviour {
 		//Calcula Distancia de interação
 		destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
 		//Controlador de Velocidade
-		if(destinationDistance < 5){	
+		if(destinationDistance < 3){	
 			moveSpeed = 0;
 		}
 		
@@ -451,7 +451,7 @@ public class Kura : MonoBehaviour {
 		SpiritHand.active = false;
 		slashef.active = false;
 		rigidbody.velocity = Vector3.zero;
-		Physics.IgnoreLayerCollision(9, 8, false);
+		Physics.IgnoreLayerCollision(9, 8, true);
 		
 		
 		

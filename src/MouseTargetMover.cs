@@ -7,6 +7,11 @@ public class MouseTargetMover : MonoBehaviour
 
     private Vector3 targetPosition;
 
+    public virtual void Start()
+    {
+        targetPosition = transform.position;
+    }
+
     public virtual void Update()
     {
         if (Input.GetKeyDown(KeyCode.Mouse0)==true) {
@@ -31,8 +36,7 @@ public class MouseTargetMover : MonoBehaviour
             }
         }
 
-        // targetPosition starts at the world origin, so before the first click the object drifts
-        // there.
+        // targetPosition starts at the object's own position, so before the first click it stays.
         transform.position = Vector3.Lerp(transform.position, targetPosition, Time.deltaTime * smooth);
 
         RaycastHit hit;
@@ -42,7 +46,7 @@ public class MouseTargetMover : MonoBehaviour
         // collider.
         Vector3 rayPos = new Vector3(transform.position.x, transform.position.y - 0.25f, transform.position.z);
 
-        // Aligns up to the ground normal, replacing the facing set on click.
-        if (Physics.Raycast(rayPos, -transform.up, out hit)) transform.rotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
+        // Tilts up onto the ground normal, keeping the facing set on click.
+        if (Physics.Raycast(rayPos, -transform.up, out hit)) transform.rotation = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
     }
 }

@@ -93,9 +93,8 @@ public class Move : MonoBehaviour
         if (!(destinationDistance <= 3.0f)) myTransform.position = Vector3.MoveTowards(myTransform.position, destinationPosition, moveSpeed * Time.deltaTime);
         destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
 
-        // Speed is zeroed under 5 units, so the walk clip stops there even though moving already
-        // halts at 3.
-        if (!(destinationDistance >= 5.0f)) {
+        // Speed is zeroed under 3 units, where moving halts, so the walk clip stops there too.
+        if (!(destinationDistance >= 3.0f)) {
             moveSpeed = 0;
         }
 

@@ -194,6 +194,7 @@ public class Oraf : MonoBehaviour
                     StartCoroutine_Auto(Slash());
                 }
             }
+            else if (Input.GetButtonUp("Fire1")) { Skill1b = false; HoldTimer = 0; }
         }
 
         if (Input.GetButtonDown("Fire1") && Skill2.HitTest(Input.mousePosition))
@@ -220,6 +221,7 @@ public class Oraf : MonoBehaviour
                     StartCoroutine_Auto(Investida());
                 }
             }
+            else if (Input.GetButtonUp("Fire1")) { Skill2b = false; HoldTimer = 0; }
         }
 
         if (Input.GetButtonDown("Fire1") && Skill3.HitTest(Input.mousePosition))
@@ -245,6 +247,7 @@ public class Oraf : MonoBehaviour
                     StartCoroutine_Auto(SekiShi());
                 }
             }
+            else if (Input.GetButtonUp("Fire1")) { Skill3b = false; HoldTimer = 0; }
         }
 
         // Health is clamped to 0..MaxVida and the hero is destroyed at zero.
@@ -280,7 +283,7 @@ public class Oraf : MonoBehaviour
             if (nearby[i].tag == "Enemy") attack = true;
         }
 
-        // The hero moves only while more than 3 units away, and speed drops to zero under 5, so it
+        // The hero moves only while more than 3 units away, and speed drops to zero under 3, so it
         // stops short of the tapped point.
         if (destinationDistance > 3f) myTransform.position = Vector3.MoveTowards(
             myTransform.position,
@@ -288,7 +291,7 @@ public class Oraf : MonoBehaviour
             moveSpeed * Time.deltaTime
         );
         destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
-        if (destinationDistance < 5f) moveSpeed = 0;
+        if (destinationDistance < 3f) moveSpeed = 0;
 
         // Holding a tap outside the GUI retargets each frame, but only when grounded and only on
         // ground tagged "World".
@@ -365,7 +368,8 @@ public class Oraf : MonoBehaviour
 
     public virtual IEnumerator Investida()
     {
-        // Costs 80 stamina; layers 9 and 8 stop colliding for the one second of the dash.
+        // Costs 80 stamina; layers 9 and 8 stay apart during the dash and after it, as Start set
+        // them.
         folego = folego - 80;
         Skill2b = false;
         ModoDeMira = false;
@@ -388,7 +392,7 @@ public class Oraf : MonoBehaviour
         atkanim4 = false;
         // Velocity is zeroed so the dash does not carry on after the attack ends.
         rigidbody.velocity = Vector3.zero;
-        Physics.IgnoreLayerCollision(9, 8, false);
+        Physics.IgnoreLayerCollision(9, 8, true);
     }
 
     public virtual IEnumerator SekiShi()

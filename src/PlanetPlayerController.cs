@@ -144,9 +144,8 @@ Physics.IgnoreLayerCollision (2,4, true);
 		
 		}
 		 destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
-		 // Between 3 and 5 units the speed is zeroed but movement only stops below 3, giving a
-		 // stop band.
-		 if(destinationDistance < 5)
+		 // Speed is zeroed under 3 units, where forward motion stops.
+		 if(destinationDistance < 3)
 		 {
 		 moveSpeed = 0;
 		 }

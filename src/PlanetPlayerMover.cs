@@ -132,8 +132,8 @@ Physics.IgnoreLayerCollision (2,4, true);
 		
 		
 		destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
-		 // Speed drops to zero inside 5 units while motion continues until under 3.
-		 if(destinationDistance < 5)
+		 // Speed drops to zero under 3 units, where motion stops.
+		 if(destinationDistance < 3)
 		 {
 		 moveSpeed = 0;
 		 }
@@ -168,12 +168,12 @@ Physics.IgnoreLayerCollision (2,4, true);
 	 //rotation effect
 	   targetRotation = Quaternion.LookRotation(targetPoint - transform.position);
 	
-	 // Only the y component of the look quaternion is copied onto the current rotation, leaving x,
-	 // z and w as they were.
-	 float lala = targetRotation.y;
+	 // Only the yaw of the look rotation is copied onto the current rotation, leaving its pitch
+	 // and roll as they were.
+	 float lala = targetRotation.eulerAngles.y;
 	 
 	 Quaternion lala2 = myTransform.rotation;
-	 lala2.y = lala;
+	 lala2.eulerAngles = new Vector3(lala2.eulerAngles.x, lala, lala2.eulerAngles.z);
 	 myTransform.rotation = lala2;			
 			}
 		}

@@ -84,8 +84,8 @@ public class PlayerController : MonoBehaviour {
 	
 	public virtual void  Start (){
 		planet = GameObject.FindGameObjectWithTag("World").transform;
-		// Layers 8 and 9 are set to ignore each other here, and Investida toggles the same pair
-		// again, so it ends up colliding after that skill finishes.
+		// Layers 8 and 9 are set to ignore each other here, and Investida sets the same pair
+		// again, so it stays ignored after that skill finishes.
 		Physics.IgnoreLayerCollision(8, 9, true);//para Hand
 		Physics.IgnoreLayerCollision(8, 8, true);//para Hand
 		Physics.IgnoreLayerCollision(9, 9, true);//para Body
@@ -200,6 +200,7 @@ public class PlayerController : MonoBehaviour {
 					StartCoroutine(Slash());
 				}
 			}
+			else if(Input.GetButtonUp("Fire1")){ Skill1b = false; skillHoldTimer = 0; }
 		}
 		
 		if(Input.GetButtonDown("Fire1") && Skill2.HitTest(Input.mousePosition) ){
@@ -228,6 +229,7 @@ public class PlayerController : MonoBehaviour {
 					StartCoroutine(Investida());
 				}
 			}
+			else if(Input.GetButtonUp("Fire1")){ Skill2b = false; skillHoldTimer = 0; }
 		}
 		
 		if(Input.GetButtonDown("Fire1") && Skill3.HitTest(Input.mousePosition) ){
@@ -255,6 +257,7 @@ public class PlayerController : MonoBehaviour {
 					StartCoroutine(SekiShi());
 				}
 			}
+			else if(Input.GetButtonUp("Fire1")){ Skill3b = false; skillHoldTimer = 0; }
 		}
 		
 		
@@ -320,8 +323,8 @@ public class PlayerController : MonoBehaviour {
 		}
 		
 		
-		// Moves only while more than 3 units away, yet speed is zeroed under 5, so the walk stops
-		// roughly 5 units short of the clicked point.
+		// Moves only while more than 3 units away, and speed is zeroed under 3, so the walk stops
+		// about 3 units short of the clicked point.
 		if(destinationDistance > 3.0f)
 		    myTransform.position = Vector3.MoveTowards(
 		
@@ -331,7 +334,7 @@ public class PlayerController : MonoBehaviour {
 		
 		destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
 		
-		if(destinationDistance < 5.0f)
+		if(destinationDistance < 3.0f)
 		{
 			moveSpeed = 0;
 		}
@@ -420,7 +423,7 @@ public class PlayerController : MonoBehaviour {
 		// Clears momentum left by the dash effect.
 		rigidbody.velocity = Vector3.zero;
 		
-		Physics.IgnoreLayerCollision(9, 8, false);//para Body não entrar na mão
+		Physics.IgnoreLayerCollision(9, 8, true);//para Body não entrar na mão
 	}
 	
 	public virtual IEnumerator  SekiShi (){

@@ -170,7 +170,7 @@ public class Shaw : MonoBehaviour {
 					// inside StartCoroutine, so the next frame does not start it again.
 					StartCoroutine (Slash());	
 				}
-			}
+			} else if(Input.GetButtonUp("Fire1")){ Skill1b = false; tim3 = 0; }
 		}
 		
 		if(Input.GetButtonDown("Fire1") && Skill2.HitTest(Input .mousePosition)){
@@ -195,7 +195,7 @@ public class Shaw : MonoBehaviour {
 						Skill2.guiTexture.color = skillColor;
 						StartCoroutine (Investida());								
 				}
-			}
+			} else if(Input.GetButtonUp("Fire1")){ Skill2b = false; tim3 = 0; }
 		}
 		if(Input.GetButtonDown("Fire1") && Skill3.HitTest(Input .mousePosition)){
 			tocandoemGUIs = true;
@@ -217,7 +217,7 @@ public class Shaw : MonoBehaviour {
 					Skill3.guiTexture.color = skillColor;
 						StartCoroutine (SekiShi());
 				}
-			}
+			} else if(Input.GetButtonUp("Fire1")){ Skill3b = false; tim3 = 0; }
 		}
 		if (vida > MaxVida)
 			vida = MaxVida;
@@ -287,12 +287,12 @@ public class Shaw : MonoBehaviour {
 		Vector3 normalR = Vector3.zero;
 		var upV = (planet.transform.position - transform.position).normalized;
 		var rightV = Vector3.Cross (transform.right, upV);
-		// Uses the distance from the previous frame, since it is recomputed below. Within 5 units
-		// the speed drops to 0, so the player stops about 5 units from the tapped point.
+		// Uses the distance from the previous frame, since it is recomputed below. Within 3 units
+		// the speed drops to 0, so the player stops about 3 units from the tapped point.
 		if(destinationDistance > 3){
 			myTransform.position = Vector3.MoveTowards(myTransform.position, destinationPosition, moveSpeed * Time.deltaTime);}
 		destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
-		if(destinationDistance < 5)
+		if(destinationDistance < 3)
 			moveSpeed = 0;
 		// Tap-to-move applies only when grounded and outside the GUI block. The target must be a
 		// collider tagged "World" within 200 units.
@@ -352,15 +352,15 @@ public class Shaw : MonoBehaviour {
 		
 		yield return new WaitForSeconds(1);
 		atkanim4 = true;
-		// Layers 9 and 8 pass through each other for the 0.2 s dash. Afterwards collision is
-		// turned back on and the velocity is zeroed.
+		// Layers 9 and 8 pass through each other for the 0.2 s dash. Afterwards they stay ignored,
+		// as Start set them, and the velocity is zeroed.
 		Physics.IgnoreLayerCollision (9, 8);
 		GameObject clone;
 		clone = Instantiate(SalshAfterRun, this.transform.position, transform.rotation) as GameObject;
 		yield return new WaitForSeconds(0.2f);
 		atkanim4 = false;
 		this.rigidbody.velocity = Vector3.zero;
-		Physics.IgnoreLayerCollision (9, 8, false);
+		Physics.IgnoreLayerCollision (9, 8, true);
 		
 	}
 	public IEnumerator SekiShi (){

@@ -140,7 +140,7 @@ public class StarNavi : MonoBehaviour {
 			// Measured after the step, so the next frame uses it.
 			destinationDistance = Vector3.Distance (destinationPosition, myTransform.position);
 
-			if (destinationDistance < 1f)
+			if (destinationDistance < 3f)
 					moveSpeed = 0;
 
 		if(Input.GetButton("Fire1") && !tocandoemGUIs)

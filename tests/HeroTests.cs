@@ -35,7 +35,7 @@ public class HeroTests : Scene
         Run(0.4f);
         Assert.InRange(Vector3.Distance(Levels.HeroStart, body.position), 6.2f, 7.1f);
         Run(1);
-        Assert.InRange(Vector3.Distance(Levels.TapTarget, body.position), 3, 5);
+        Assert.InRange(Vector3.Distance(Levels.TapTarget, body.position), 2.7f, 3);
         Assert.Equal(0f, (float)hero.moveSpeed);
     }
 
@@ -85,6 +85,47 @@ public class HeroTests : Scene
         Fire(1);
         Assert.False(zero.Skill1b);
         Assert.Equal(0.1f, zero.Skill3.color.a);
+    }
+
+    /// <summary>A skill button let go before the half second arms nothing: the next tap walks and spends no stamina.</summary>
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(4)]
+    [InlineData(5)]
+    [InlineData(6)]
+    public void HeroDropsASkillLetGoBeforeTheAim(int chosen)
+    {
+        var hero = Hero(chosen);
+        var button = Levels.Screen(Levels.Skill(1));
+        for (int i = 0; i < 10; i++) Press(button);
+        Press(button, false);
+        Run(1);
+        Assert.False(hero.ModoDeMira);
+        Click(Center);
+        Assert.Equal(15f, (float)hero.moveSpeed);
+        Assert.Equal(99.9f, (float)hero.folego);
+    }
+
+    /// <summary>After a dash the hero's layer 9 still passes through layer 8, as Start set them: a coin on layer 8 stays.</summary>
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(4)]
+    [InlineData(5)]
+    [InlineData(6)]
+    public void HeroDashLeavesLayerEightIgnored(int chosen)
+    {
+        var hero = Hero(chosen);
+        Fire(2);
+        Run(3.5f);
+        var coin = Levels.Make("Coin", (Vector3)hero.transform.position + new Vector3(0, 0, 1.5f));
+        coin.tag = "Coin";
+        coin.layer = 8;
+        coin.AddComponent<SphereCollider>();
+        Host.Frame(Step);
+        Assert.False(coin == null);
     }
 
     [Theory]
@@ -214,6 +255,9 @@ public class HeroTests : Scene
         Assert.True(star.animation.IsPlaying("StarAndando"));
         Run(1);
         Assert.InRange(Vector3.Distance(Levels.TapTarget, star.transform.position), 2.2f, 3);
+        Assert.Equal(0, star.moveSpeed);
+        Host.Frame(Step);
+        Assert.True(star.animation.IsPlaying("StarParada"));
     }
 
     [Fact]
@@ -235,7 +279,7 @@ public class HeroTests : Scene
         Click(Center);
         Assert.True(Vector3.Distance(Levels.TapTarget, mover.destinationPosition) < 0.01f);
         Run(2);
-        Assert.InRange(Vector3.Distance(Levels.TapTarget, mover.transform.position), 3, 5);
+        Assert.InRange(Vector3.Distance(Levels.TapTarget, mover.transform.position), 2.7f, 3);
     }
 
     [Fact]
@@ -257,7 +301,7 @@ public class HeroTests : Scene
             Assert.InRange(Angle(walker.transform.forward, point - walker.transform.position), 0, 1);
             Run(3);
             Assert.Equal(0, walker.moveSpeed);
-            Assert.InRange(Vector3.Distance(point, walker.transform.position), 3, 5);
+            Assert.InRange(Vector3.Distance(point, walker.transform.position), 2.7f, 3);
         }
 
         camera.transform.LookAt(new Vector3(0, 20, 0), Vector3.up);
@@ -281,10 +325,10 @@ public class HeroTests : Scene
         walker.vida = 1;
         Click(Center);
         Assert.True(Vector3.Distance(new Vector3(10, 0, 10), walker.destinationPosition) < 0.01f);
-        Assert.InRange(Angle(Quaternion.Euler(0, 45, 0), walker.transform.rotation), 0, 5);
+        Assert.InRange(Angle(Quaternion.Euler(0, 45, 0), walker.transform.rotation), 0, 0.5f);
         Run(2);
         Assert.Equal(0, walker.moveSpeed);
-        Assert.InRange(Vector3.Distance(walker.destinationPosition, walker.transform.position), 3, 5);
+        Assert.InRange(Vector3.Distance(walker.destinationPosition, walker.transform.position), 2.7f, 3);
     }
 
     [Fact]
@@ -301,20 +345,24 @@ public class HeroTests : Scene
     }
 
     [Fact]
-    public void MouseTargetMoverEasesToTheClickAndStandsOnTheGround()
+    public void MouseTargetMoverWaitsForAClickThenEasesThereFacingItOnTheGround()
     {
         var camera = Add<Camera>("Camera", new Vector3(0, 10, -10));
         camera.tag = "MainCamera";
-        camera.transform.LookAt(new Vector3(0, 0, 10), Vector3.up);
+        camera.transform.LookAt(new Vector3(10, 0, 10), Vector3.up);
         var ground = Add<SphereCollider>("Ground", new Vector3(3, -20, 10));
         ground.radius = 19;
-        var mover = Add<MouseTargetMover>();
+        var mover = Add<MouseTargetMover>("Mover", new Vector3(0, 0, 5));
         mover.smooth = 5;
+        Run(1);
+        Assert.Equal(new Vector3(0, 0, 5), mover.transform.position);
         Click(Center);
         Run(2);
-        Assert.True(Vector3.Distance(new Vector3(0, 0, 10), mover.transform.position) < 0.01f);
+        Assert.True(Vector3.Distance(new Vector3(10, 0, 10), mover.transform.position) < 0.01f);
         var normal = (mover.transform.position - new Vector3(0, 0.25f, 0) - ground.transform.position).normalized;
         Assert.True(Vector3.Distance(normal, mover.transform.up) < 0.05f);
+        var forward = mover.transform.forward;
+        Assert.InRange(Angle(new Vector3(forward.x, 0, forward.z), new Vector3(2, 0, 1)), 0, 5);
     }
 
     [Fact]
