@@ -212,6 +212,12 @@ public class Anemy : MonoBehaviour
 				}
 			}
 		}
+		// A magic enemy drops its mark once nothing is left inside the sphere.
+		if (Magico && colliders.Length == 0)
+		{
+			inimigomarcado = null;
+			raiva.active = false;
+		}
 		if (Normal)
 		{
 			if (irplayer)

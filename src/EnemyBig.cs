@@ -177,7 +177,7 @@ public class EnemyBig : MonoBehaviour
                 moveSpeed = 10;
             }
 
-            // Only the magic branch releases the mark beyond 50 units.
+            // Both branches release the mark beyond 50 units.
             if (destinationDistance > (50)) inimigomarcado = null;
         }
 
@@ -199,6 +199,8 @@ public class EnemyBig : MonoBehaviour
                 // @Mover
                 moveSpeed = 10;
             }
+
+            if (destinationDistance > (50)) inimigomarcado = null;
         }
     }
 

@@ -25,7 +25,7 @@ public class Linerendermove : MonoBehaviour {
 		lineRenderer.SetWidth(start,end);
 		dist = Vector3.Distance(origin.position, destination.position);
 		
-		if(counter < dist)
+		if(counter < dist || counter < 1)
 		{
 			// At lineDrawSpeed 6, counter gains about 0.0167 each frame. Lerp clamps its t at 1,
 			// so the line reaches full length after about 60 frames.

@@ -68,8 +68,8 @@ public class Patrulha : MonoBehaviour {
 			if(looktopoint == qu )//Se olhar o enemy
            
 		   	{
-               // Faces away from pat, because the direction is taken from pat toward this object.
-               var rotacao = Quaternion.LookRotation(transform.position - pat.transform.position);
+               // Faces pat, because the direction is taken from this object toward pat.
+               var rotacao = Quaternion.LookRotation(pat.transform.position - transform.position);
 
                transform.rotation = Quaternion.Slerp(transform.rotation, rotacao, Time.deltaTime * 10);  
             

@@ -26,8 +26,9 @@ public class WinChecker : MonoBehaviour
 		tim -= Time.deltaTime;
 		if (tim < 0)
 						tim = 0;
-		// Winning needs tim run down and no "Enemy" or "EnemyBig" left.
-		if (tim == 0 && Enemys.Length == 0 && enemysBig.Length == 0) 
+		// Winning needs tim run down and no "Enemy" or "EnemyBig" left; Win shows the panel at
+		// once, so it starts only once.
+		if (tim == 0 && Enemys.Length == 0 && enemysBig.Length == 0 && !win.active) 
 						StartCoroutine (Win ());
 	}
 

@@ -469,7 +469,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void PatrulhaPicksPointsNearItsPostThenWalksThereFacingAway()
+    public void PatrulhaPicksPointsNearItsPostThenWalksThereFacingIt()
     {
         var guard = Add<Patrulha>("Guard", new Vector3(3, 0, 0));
         guard.pat = Levels.Make("Post").transform;
@@ -487,7 +487,7 @@ public class EnemyTests : Scene
         Assert.Equal(new Vector3(3, 0, 0.1f), guard.transform.position);
         Run(3);
         Assert.InRange(Vector3.Distance(guard.dest, guard.transform.position), 0.9f, 1);
-        Assert.True(Vector3.Dot(guard.transform.forward, guard.transform.position.normalized) > 0.95f);
+        Assert.True(Vector3.Dot(guard.transform.forward, guard.transform.position.normalized) < -0.95f);
     }
 
     [Fact]
