@@ -19,8 +19,8 @@ public class FauxGravityAttractor1 : MonoBehaviour
     }
 
     /// <summary>
-    /// Called from FauxGravityBody1.Update, so the force runs per rendered frame, not per physics
-    /// step, and ignores mass.
+    /// Called from FauxGravityBody1.FixedUpdate, so the force runs once per physics step, and
+    /// ignores mass.
     /// </summary>
     public virtual void attract(FauxGravityBody1 body1)
     {
@@ -30,8 +30,8 @@ public class FauxGravityAttractor1 : MonoBehaviour
 
         body1.rigidbody.AddForce(gravityUp * gravity);
         Quaternion targetRotation = Quaternion.FromToRotation(localUp, gravityUp) * b1Transform.rotation;
-        // At 50 * deltaTime the factor reaches 1 at 50 fps, so the turn is near-instant at usual
-        // frame rates.
+        // At 50 * deltaTime the factor reaches 1 with a 50 Hz physics step, so the turn is
+        // near-instant.
         b1Transform.rotation = Quaternion.Slerp(b1Transform.rotation, targetRotation, 50 * Time.deltaTime);
     }
 }

@@ -24,9 +24,9 @@ public class FauxGravityBody1 : MonoBehaviour
         Attractor = attrav.GetComponent<FauxGravityAttractor1>();
     }
 
-    public virtual void Update()
+    public virtual void FixedUpdate()
     {
-        // Attractor is not null-checked; a missing "World" object or component throws every frame.
+        // Attractor is not null-checked; a missing "World" object or component throws every physics step.
         Attractor.attract(this);
     }
 }

@@ -20,8 +20,7 @@ public class ParentiadorSemY : MonoBehaviour
 
     public virtual void Update()
     {
-        // Copies the target's world position axis by axis, so this object sits exactly on it every
-        // frame.
+        // Copies the target's world x and z axis by axis, keeping this object's own height.
         float pos = target.transform.position.x;
         Vector3 newPos = gameObject.transform.position;
 
@@ -32,34 +31,29 @@ public class ParentiadorSemY : MonoBehaviour
 
         newPos.z = pos;
         gameObject.transform.position = newPos;
-        pos = target.transform.position.y;
-        newPos = gameObject.transform.position;
-
-        newPos.y = pos;
-        gameObject.transform.position = newPos;
-        // Each flagged component of the target's quaternion is copied alone; the result is not
-        // normalized, so mixed flags give a quaternion that is neither rotation.
+        // Each flagged Euler angle of the target is copied alone, so the others stay this object's
+        // own.
         if (CopyRotationX) {
-            pos = target.transform.rotation.x;
+            pos = target.transform.rotation.eulerAngles.x;
             Quaternion rotat = gameObject.transform.rotation;
 
-            rotat.x = pos;
+            rotat.eulerAngles = new Vector3(pos, rotat.eulerAngles.y, rotat.eulerAngles.z);
             gameObject.transform.rotation = rotat;
         }
 
         if (CopyRotationY) {
-            pos = target.transform.rotation.y;
+            pos = target.transform.rotation.eulerAngles.y;
             Quaternion rotat = gameObject.transform.rotation;
 
-            rotat.y = pos;
+            rotat.eulerAngles = new Vector3(rotat.eulerAngles.x, pos, rotat.eulerAngles.z);
             gameObject.transform.rotation = rotat;
         }
 
         if (CopyRotationZ) {
-            pos = target.transform.rotation.z;
+            pos = target.transform.rotation.eulerAngles.z;
             Quaternion rotat = gameObject.transform.rotation;
 
-            rotat.z = pos;
+            rotat.eulerAngles = new Vector3(rotat.eulerAngles.x, rotat.eulerAngles.y, pos);
             gameObject.transform.rotation = rotat;
         }
     }

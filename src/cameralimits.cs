@@ -25,8 +25,9 @@ public class cameralimits : MonoBehaviour
 
     public virtual void Update()
     {
-        // Only looks up the player once; a missing "Player" tag throws here.
-        if (this.player == null)this.player = GameObject.FindGameObjectWithTag("Player").transform;
+        // Looks the player up while it is missing, and waits while nothing carries the tag.
+        if (this.player == null && GameObject.FindGameObjectWithTag("Player"))this.player = GameObject.FindGameObjectWithTag("Player").transform;
+        if (this.player == null) return;
 
         // Target sits toplimitZ behind and toplimitY above the player in the player's own frame,
         // so the camera follows around the planet.

@@ -69,7 +69,7 @@ public class PlanetTests : Scene
     }
 
     [Fact]
-    public void FauxGravity1PullsEachFrameWithoutMassAndTurnsTheBodyUp()
+    public void FauxGravity1PullsEachPhysicsStepWithoutMassAndTurnsTheBodyUp()
     {
         Planet().AddComponent<FauxGravityAttractor1>();
         var body = Add<FauxGravityBody1>("Body", new Vector3(20, 0, 0));
@@ -78,8 +78,9 @@ public class PlanetTests : Scene
         Host.Frame(Step);
         Assert.Equal(RigidbodyConstraints.FreezeRotation, rigidbody.constraints);
         Assert.True(Vector3.Distance(Vector3.right, body.transform.up) < 1e-3f);
-        Host.Frame(Step);
         Assert.Equal(-5 * Step, rigidbody.velocity.x, 4);
+        Host.Frame(Step);
+        Assert.Equal(-10 * Step, rigidbody.velocity.x, 4);
     }
 
     [Fact]
@@ -148,16 +149,16 @@ public class PlanetTests : Scene
     }
 
     [Fact]
-    public void ParentiadorSemYCopiesThePositionAndTheChosenRotationParts()
+    public void ParentiadorSemYCopiesXAndZAndTheChosenRotationAngles()
     {
         var hero = Player(new Vector3(1, 2, 3), Quaternion.Euler(0, 60, 0));
-        var follower = Add<ParentiadorSemY>();
+        var follower = Add<ParentiadorSemY>("Follower", new Vector3(0, 7, 0));
         Host.Frame(Step);
-        Assert.Equal(hero.transform.position, follower.transform.position);
+        Assert.Equal(new Vector3(1, 7, 3), follower.transform.position);
         Assert.Equal(Quaternion.identity, follower.transform.rotation);
         follower.CopyRotationY = true;
         Host.Frame(Step);
-        Assert.Equal(hero.transform.rotation.y, follower.transform.rotation.y / follower.transform.rotation.w, 4);
+        Assert.InRange(Angle(hero.transform.rotation, follower.transform.rotation), 0, 0.01f);
     }
 
     [Fact]
