@@ -26,9 +26,8 @@ public class AnimationSelectPlayer : MonoBehaviour {
             connectedToMouse = false;
             objconected = null;
         }
-        // Yaw is set from the absolute mouse x in pixels, negated, rather than from how far the
-        // mouse has moved.
-        if (connectedToMouse == isTrue) (objconected).transform.localEulerAngles = -new Vector3(0, Input.mousePosition.x, 0);
+        // Yaw is set from how far the mouse has moved in x since the press, in pixels, negated.
+        if (connectedToMouse == isTrue) (objconected).transform.localEulerAngles = -new Vector3(0, Input.mousePosition.x - originalMouseX, 0);
         // After release, this object eases back to the rotation captured at Start; a larger
         // rotTime returns faster.
         if (!connectedToMouse) (transform).rotation = Quaternion.Slerp((transform).rotation, inicrot, rotTime * (Time.deltaTime));

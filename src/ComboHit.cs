@@ -22,9 +22,13 @@ public class ComboHit : MonoBehaviour {
     /// </summary>
     public virtual void Start() => PlayerPrefs.SetInt("ComboHit", 0);
     /// <summary>
-    /// Polled every physics step, so this script sees changes written elsewhere.
+    /// Polled every physics step, so this script sees changes written elsewhere; a new count
+    /// restarts the break countdown.
     /// </summary>
-    public virtual void FixedUpdate() => comboCount = PlayerPrefs.GetInt("ComboHit");
+    public virtual void FixedUpdate() {
+        if (PlayerPrefs.GetInt("ComboHit") != comboCount) timetobreak = comboBreakDuration;
+        comboCount = PlayerPrefs.GetInt("ComboHit");
+    }
     public virtual void Update() {
         // A label slides toward the origin while shown and back to x = -2 while hidden, easing at
         // Speed per second.
@@ -42,8 +46,8 @@ public class ComboHit : MonoBehaviour {
         if (!ShowComboHit[6]) ComboHitObj[6].transform.position = Vector3.Lerp(ComboHitObj[6].transform.position, new Vector3(-2f, 0, 0), Speed * (Time.deltaTime));
         if (ShowComboBreak) ComboHitObj[7].transform.position = Vector3.Lerp(ComboHitObj[7].transform.position, new Vector3(0, 0, 0), Speed * (Time.deltaTime));
         if (!ShowComboBreak) ComboHitObj[7].transform.position = Vector3.Lerp(ComboHitObj[7].transform.position, new Vector3(-2f, 0, 0), Speed * (Time.deltaTime));
-        // Each combo step restarts the break countdown from comboBreakDuration when it is at 0. If
-        // no new hit arrives before it runs out, ComboBracker resets the count.
+        // Each new count restarts the break countdown from comboBreakDuration. If no new hit
+        // arrives before it runs out, ComboBracker resets the count.
         if (comboCount == 2) {
             if (timetobreak == 0) timetobreak = comboBreakDuration;
             // Started every frame while the count holds, so the label keeps being shown until

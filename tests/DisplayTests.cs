@@ -105,7 +105,10 @@ public class DisplayTests : Scene
         Assert.Equal(-2, combo.ComboHitObj[3].transform.position.x);
         Assert.Equal(2, PlayerPrefs.GetInt("ComboHit"));
 
+        PlayerPrefs.SetInt("ComboHit", 3);
         Run(1.2f);
+        Assert.Equal(3, PlayerPrefs.GetInt("ComboHit"));
+        Run(1);
         Assert.Equal(0, PlayerPrefs.GetInt("ComboHit"));
         Assert.True(combo.ShowComboBreak);
         Assert.True(combo.ComboHitObj[7].transform.position.x > -1.9f);

@@ -112,7 +112,7 @@ public class MenuTests : Scene
         Press(center);
         Press(center + new Vector3(90, 0, 0));
         Assert.True(turner.connectedToMouse);
-        Assert.Equal(0, Angle(Quaternion.Euler(0, -730, 0), model.transform.rotation), 1);
+        Assert.Equal(0, Angle(Quaternion.Euler(0, -90, 0), model.transform.rotation), 1);
 
         Press(center, false);
         Assert.Null(turner.objconected);
