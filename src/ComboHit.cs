@@ -23,11 +23,12 @@ public class ComboHit : MonoBehaviour {
     public virtual void Start() => PlayerPrefs.SetInt("ComboHit", 0);
     /// <summary>
     /// Polled every physics step, so this script sees changes written elsewhere; a new count
-    /// restarts the break countdown.
+    /// zeroes the break countdown, which the count's branch in Update then restarts.
     /// </summary>
     public virtual void FixedUpdate() {
-        if (PlayerPrefs.GetInt("ComboHit") != comboCount) timetobreak = comboBreakDuration;
-        comboCount = PlayerPrefs.GetInt("ComboHit");
+        int count = PlayerPrefs.GetInt("ComboHit");
+        if (count != comboCount) timetobreak = 0;
+        comboCount = count;
     }
     public virtual void Update() {
         // A label slides toward the origin while shown and back to x = -2 while hidden, easing at

@@ -35,26 +35,26 @@ public class ParentiadorSemY : MonoBehaviour
         // own.
         if (CopyRotationX) {
             pos = target.transform.rotation.eulerAngles.x;
-            Quaternion rotat = gameObject.transform.rotation;
+            Vector3 rotat = gameObject.transform.rotation.eulerAngles;
 
-            rotat.eulerAngles = new Vector3(pos, rotat.eulerAngles.y, rotat.eulerAngles.z);
-            gameObject.transform.rotation = rotat;
+            rotat.x = pos;
+            gameObject.transform.rotation = Quaternion.Euler(rotat);
         }
 
         if (CopyRotationY) {
             pos = target.transform.rotation.eulerAngles.y;
-            Quaternion rotat = gameObject.transform.rotation;
+            Vector3 rotat = gameObject.transform.rotation.eulerAngles;
 
-            rotat.eulerAngles = new Vector3(rotat.eulerAngles.x, pos, rotat.eulerAngles.z);
-            gameObject.transform.rotation = rotat;
+            rotat.y = pos;
+            gameObject.transform.rotation = Quaternion.Euler(rotat);
         }
 
         if (CopyRotationZ) {
             pos = target.transform.rotation.eulerAngles.z;
-            Quaternion rotat = gameObject.transform.rotation;
+            Vector3 rotat = gameObject.transform.rotation.eulerAngles;
 
-            rotat.eulerAngles = new Vector3(rotat.eulerAngles.x, rotat.eulerAngles.y, pos);
-            gameObject.transform.rotation = rotat;
+            rotat.z = pos;
+            gameObject.transform.rotation = Quaternion.Euler(rotat);
         }
     }
 }

@@ -172,9 +172,9 @@ Physics.IgnoreLayerCollision (2,4, true);
 	 // and roll as they were.
 	 float lala = targetRotation.eulerAngles.y;
 	 
-	 Quaternion lala2 = myTransform.rotation;
-	 lala2.eulerAngles = new Vector3(lala2.eulerAngles.x, lala, lala2.eulerAngles.z);
-	 myTransform.rotation = lala2;			
+	 Vector3 lala2 = myTransform.rotation.eulerAngles;
+	 lala2.y = lala;
+	 myTransform.rotation = Quaternion.Euler(lala2);			
 			}
 		}
 	   
