@@ -10,7 +10,6 @@ public class AnimationSelectPlayer : MonoBehaviour {
     public float rotTime;
     public virtual void Start() => inicrot = (transform).rotation;
     public virtual void Update() {
-        const bool isTrue = true;
         var hit = new RaycastHit();
         var ray = (Camera.main).ScreenPointToRay(Input.mousePosition);
         (animation).CrossFade("Parado");
@@ -27,7 +26,7 @@ public class AnimationSelectPlayer : MonoBehaviour {
             objconected = null;
         }
         // Yaw is set from how far the mouse has moved in x since the press, in pixels, negated.
-        if (connectedToMouse == isTrue) (objconected).transform.localEulerAngles = -new Vector3(0, Input.mousePosition.x - originalMouseX, 0);
+        if (connectedToMouse) (objconected).transform.localEulerAngles = -new Vector3(0, Input.mousePosition.x - originalMouseX, 0);
         // After release, this object eases back to the rotation captured at Start; a larger
         // rotTime returns faster.
         if (!connectedToMouse) (transform).rotation = Quaternion.Slerp((transform).rotation, inicrot, rotTime * (Time.deltaTime));

@@ -102,7 +102,6 @@ public class Chloe : MonoBehaviour {
         Physics.IgnoreLayerCollision(2, 4);
     }
     public virtual void Update() {
-        const bool isTrue = true;
         // guiTouchTimer starts at 3, so taps on the ground are ignored for about the first three
         // seconds.
         if (guiTouchTimer == 0) tocandoemGUIs = false;
@@ -166,7 +165,7 @@ public class Chloe : MonoBehaviour {
             // Holding the press for more than half a second enters aim mode; releasing the button
             // then fires the skill.
             if (!(skillHoldTimer <= 0.5f)) ModoDeMira = true;
-            if (ModoDeMira == isTrue) {
+            if (ModoDeMira) {
                 // The hold timer is reset on every frame in aim mode, so it counts again from zero
                 // for the next skill.
                 skillHoldTimer = 0;
@@ -190,7 +189,7 @@ public class Chloe : MonoBehaviour {
         if (Skill2b) {
             skillHoldTimer += Time.deltaTime;
             if (!(skillHoldTimer <= 0.5f)) ModoDeMira = true;
-            if (ModoDeMira == isTrue) {
+            if (ModoDeMira) {
                 skillHoldTimer = 0;
                 moveSpeed = 0;
                 Seta.active = true;
@@ -211,7 +210,7 @@ public class Chloe : MonoBehaviour {
         if (Skill3b) {
             skillHoldTimer += Time.deltaTime;
             if (!(skillHoldTimer <= 0.5f)) ModoDeMira = true;
-            if (ModoDeMira == isTrue) {
+            if (ModoDeMira) {
                 skillHoldTimer = 0;
                 moveSpeed = 0;
                 if (Input.GetButtonUp("Fire1")) {
@@ -270,7 +269,7 @@ public class Chloe : MonoBehaviour {
         // the ray hits something tagged World within 200 units.
         if (Input.GetButton("Fire1") && !tocandoemGUIs) {
             marcado = false;
-            if (grouded == isTrue) {
+            if (grouded) {
                 moveSpeed = 15;
                 Physics.IgnoreLayerCollision(9, 10, false);
                 if (Physics.Raycast(ray, out hit, 200) && (hit.transform).tag == "World") {

@@ -17,8 +17,7 @@ public class LaminaSlash : MonoBehaviour {
 		beginrot();
 	}
 	public virtual void Update () {
-		var tr = true;
-		if(ativarcorte == tr){
+		if(ativarcorte){
 			// The x, y and z values are degrees per second, applied for 1 s before snapping back.
 			transform.Rotate(xrot* Time.deltaTime,yrot* Time.deltaTime,zrot* Time.deltaTime);
 			

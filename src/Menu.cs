@@ -27,12 +27,11 @@ public class Menu : MonoBehaviour {
 	
 	public virtual void Update () {
 		
-		var trues = true;
 		//Botão
 		if(Input.GetMouseButtonDown(0) && Facebook[1].HitTest(Input.mousePosition) && !show[1]){
 			show[1] = true;
 		}else{
-			if(Input.GetMouseButtonDown(0) && Facebook[1].HitTest(Input.mousePosition) && show[1] == trues){
+			if(Input.GetMouseButtonDown(0) && Facebook[1].HitTest(Input.mousePosition) && show[1]){
 				show[1] = false;	
 			}
 		}
@@ -41,7 +40,7 @@ public class Menu : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0) && YouTube[1].HitTest(Input.mousePosition) && !show[2]){
 			show[2] = true;
 		}else{
-			if(Input.GetMouseButtonDown(0) && YouTube[1].HitTest(Input.mousePosition) && show[2] == trues){
+			if(Input.GetMouseButtonDown(0) && YouTube[1].HitTest(Input.mousePosition) && show[2]){
 				show[2] = false;	
 			}
 		}
@@ -50,7 +49,7 @@ public class Menu : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0) && Twitter[1].HitTest(Input.mousePosition) && !show[3]){
 			show[3] = true;
 		}else{
-			if(Input.GetMouseButtonDown(0) && Twitter[1].HitTest(Input.mousePosition) && show[3] == trues){
+			if(Input.GetMouseButtonDown(0) && Twitter[1].HitTest(Input.mousePosition) && show[3]){
 				show[3] = false;	
 			}
 		}

@@ -28,11 +28,10 @@ public class Patrulha : MonoBehaviour {
 	}
 	
 	public virtual void  Update (){
-		const bool qu = true;
 		
 	    // Atualiza o fade IN & OUT
 		fadeTimer += Time.deltaTime;
-		if(looktopoint == qu)
+		if(looktopoint)
 		fadeProgress = 1 - fadeTimer / fade;
 
 	    if(fadeTimer > fade) 
@@ -44,7 +43,7 @@ public class Patrulha : MonoBehaviour {
 		
 		// While mover is set, a new random destination within -10..9 on X and Z around pat is
 		// picked every frame; movement happens only once mover is cleared.
-		if(mover == qu)
+		if(mover)
 		{
 			offsetX = Random.Range(- 10, 10);
 			offsetZ = Random.Range(- 10, 10);
@@ -65,7 +64,7 @@ public class Patrulha : MonoBehaviour {
 			dest,
 			5 * Time.deltaTime);
 			
-			if(looktopoint == qu )//Se olhar o enemy
+			if(looktopoint)//Se olhar o enemy
            
 		   	{
                // Faces pat, because the direction is taken from this object toward pat.

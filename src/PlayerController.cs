@@ -113,7 +113,6 @@ public class PlayerController : MonoBehaviour {
 	}
 	
 	public virtual void  Update (){
-		const bool qu = true;
 		Color skillColor;
 		
 		// guiTimer is clamped to exactly 0 below, which is what lets this equality test release
@@ -186,7 +185,7 @@ public class PlayerController : MonoBehaviour {
 			
 			// All three skills share skillHoldTimer and ModoDeMira, so arming one also puts the
 			// others in aim mode if their flags are set.
-			if(ModoDeMira == qu)
+			if(ModoDeMira)
 			{
 				skillHoldTimer = 0;
 				moveSpeed = 0;
@@ -215,7 +214,7 @@ public class PlayerController : MonoBehaviour {
 			skillHoldTimer += Time.deltaTime;
 			if(skillHoldTimer > 0.5f )ModoDeMira = true;
 			
-			if(ModoDeMira == qu)
+			if(ModoDeMira)
 			{
 				skillHoldTimer = 0;
 				moveSpeed = 0;
@@ -244,7 +243,7 @@ public class PlayerController : MonoBehaviour {
 			skillHoldTimer += Time.deltaTime;
 			if(skillHoldTimer > 0.5f )ModoDeMira = true;
 			
-			if(ModoDeMira == qu)
+			if(ModoDeMira)
 			{
 				skillHoldTimer = 0;
 				moveSpeed = 0;
@@ -344,7 +343,7 @@ public class PlayerController : MonoBehaviour {
 		if (Input.GetButton("Fire1") && !tocandoemGUIs){
 	    		marcado = false;
 			
-		if(grouded == qu )
+		if(grouded)
 		{
 			moveSpeed = 15;
 			

@@ -111,7 +111,6 @@ public class Shaw : MonoBehaviour {
 				BreakTheDefence = false;
 		}else
 			ComicHitEffect.active = false;
-		var cond = true;
 
 		// Stamina refills at 5 per second with the skill icons dimmed to alpha 0.1. Example: after
 		// Slash, 99.9 - 60 = 39.9, so a full bar returns in 12 seconds.
@@ -157,7 +156,7 @@ public class Shaw : MonoBehaviour {
 			if(tim3 > 0.5f)
 				ModoDeMira = true;
 			
-			if(ModoDeMira == cond){
+			if(ModoDeMira){
 				tim3 = 0;
 				moveSpeed = 0; 
 				Seta.active = true;
@@ -184,7 +183,7 @@ public class Shaw : MonoBehaviour {
 			tim3 += Time.deltaTime;
 			if(tim3 > 0.5f)
 				ModoDeMira = true;
-			if(ModoDeMira == cond){
+			if(ModoDeMira){
 				tim3 = 0;
 				moveSpeed = 0; 
 				Seta.active = true;
@@ -208,7 +207,7 @@ public class Shaw : MonoBehaviour {
 			if(tim3 > 0.5f)
 				ModoDeMira = true;
 			
-			if(ModoDeMira == cond){
+			if(ModoDeMira){
 				tim3 = 0;
 				moveSpeed = 0; 
 				if(Input.GetButtonUp("Fire1")){

@@ -16,8 +16,7 @@ public class ShawSkillarea : MonoBehaviour {
 	}
 	public void Update ()
 	{
-		var cond = true;
-		if (ativarcorte == cond)			
+		if (ativarcorte)			
 			transform.Rotate(xrot*Time.deltaTime,yrot*Time.deltaTime,zrot*Time.deltaTime );
 		// Needs an AreaHitPlayer1 on the same object. The radius grows by 2 each frame up to a cap
 		// of 4, so from 0 it reaches the cap in two frames.
