@@ -66,7 +66,7 @@ public class Chloe : MonoBehaviour {
         cooldown = 5f;
     }
     public virtual void Awake() {
-        (animation)["andar_001"].layer = 1;
+        animation["andar_001"].layer = 1;
         // The inspector value of vida becomes the cap that healing is clamped to.
         MaxVida = vida;
         dinheiro = PlayerPrefs.GetInt("Dinheiro");
@@ -81,9 +81,9 @@ public class Chloe : MonoBehaviour {
         Physics.IgnoreLayerCollision(9, 9, true);
         Physics.IgnoreLayerCollision(8, 10, true);
         Physics.IgnoreLayerCollision(9, 11, true);
-        Skill1 = (GameObject.Find("Skill1")).guiTexture;
-        Skill2 = (GameObject.Find("Skill2")).guiTexture;
-        Skill3 = (GameObject.Find("Skill3")).guiTexture;
+        Skill1 = GameObject.Find("Skill1").guiTexture;
+        Skill2 = GameObject.Find("Skill2").guiTexture;
+        Skill3 = GameObject.Find("Skill3").guiTexture;
         espiritoAzulEsp.active = false;
         espiritoEspecial.active = false;
         shield.active = false;
@@ -93,7 +93,7 @@ public class Chloe : MonoBehaviour {
         Seta.active = false;
         folego = 100;
         // Spawns once at start, at the attack target's position.
-        Instantiate(Star, atktarget.transform.position, (transform).rotation);
+        Instantiate(Star, atktarget.transform.position, transform.rotation);
     }
     public virtual void FixedUpdate() {
         // Health is written to PlayerPrefs every physics step so other scripts can read it.
@@ -125,37 +125,37 @@ public class Chloe : MonoBehaviour {
         if (!(folego >= 99.9f)) {
             folego += Time.deltaTime * 5;
             var skill1Alpha = 0.1f;
-            var skill1Color = (Skill1).guiTexture.color;
+            var skill1Color = Skill1.guiTexture.color;
             skill1Color.a = skill1Alpha;
-            (Skill1).guiTexture.color = skill1Color;
+            Skill1.guiTexture.color = skill1Color;
             var skill2Alpha = 0.1f;
-            var skill2Color = (Skill2).guiTexture.color;
+            var skill2Color = Skill2.guiTexture.color;
             skill2Color.a = skill2Alpha;
-            (Skill2).guiTexture.color = skill2Color;
+            Skill2.guiTexture.color = skill2Color;
             var skill3Alpha = 0.1f;
-            var skill3Color = (Skill3).guiTexture.color;
+            var skill3Color = Skill3.guiTexture.color;
             skill3Color.a = skill3Alpha;
-            (Skill3).guiTexture.color = skill3Color;
+            Skill3.guiTexture.color = skill3Color;
         }
         // Pin at exactly 99.9 so the equality checks on the skill buttons can pass.
         if (!(folego < 99.9f)) {
             folego = 99.9f;
             var skill1Alpha = 1;
-            var skill1Color = (Skill1).guiTexture.color;
+            var skill1Color = Skill1.guiTexture.color;
             skill1Color.a = skill1Alpha;
-            (Skill1).guiTexture.color = skill1Color;
+            Skill1.guiTexture.color = skill1Color;
             var skill2Alpha = 1;
-            var skill2Color = (Skill2).guiTexture.color;
+            var skill2Color = Skill2.guiTexture.color;
             skill2Color.a = skill2Alpha;
-            (Skill2).guiTexture.color = skill2Color;
+            Skill2.guiTexture.color = skill2Color;
             var skill3Alpha = 1;
-            var skill3Color = (Skill3).guiTexture.color;
+            var skill3Color = Skill3.guiTexture.color;
             skill3Color.a = skill3Alpha;
-            (Skill3).guiTexture.color = skill3Color;
+            Skill3.guiTexture.color = skill3Color;
         }
         // A skill arms only at full stamina. Slash costs 60, Investida 80 and SekiShi 100, so any
         // use empties the bar enough to lock all three.
-        if (Input.GetButtonDown("Fire1") && (Skill1).HitTest(Input.mousePosition)) {
+        if (Input.GetButtonDown("Fire1") && Skill1.HitTest(Input.mousePosition)) {
             tocandoemGUIs = true;
             guiTouchTimer = 0.5f;
             if (folego == 99.9f) Skill1b = true;
@@ -174,14 +174,14 @@ public class Chloe : MonoBehaviour {
                 Seta.active = true;
                 if (Input.GetButtonUp("Fire1")) {
                     var skill1Alpha = 0.1f;
-                    var skill1Color = (Skill1).guiTexture.color;
+                    var skill1Color = Skill1.guiTexture.color;
                     skill1Color.a = skill1Alpha;
-                    (Skill1).guiTexture.color = skill1Color;
+                    Skill1.guiTexture.color = skill1Color;
                     StartCoroutine_Auto(Slash());
                 }
             } else if (Input.GetButtonUp("Fire1")) { Skill1b = false; skillHoldTimer = 0; }
         }
-        if (Input.GetButtonDown("Fire1") && (Skill2).HitTest(Input.mousePosition)) {
+        if (Input.GetButtonDown("Fire1") && Skill2.HitTest(Input.mousePosition)) {
             tocandoemGUIs = true;
             guiTouchTimer = 0.5f;
             if (folego == 99.9f) Skill2b = true;
@@ -195,14 +195,14 @@ public class Chloe : MonoBehaviour {
                 Seta.active = true;
                 if (Input.GetButtonUp("Fire1")) {
                     var skill2Alpha = 0.1f;
-                    var skill2Color = (Skill2).guiTexture.color;
+                    var skill2Color = Skill2.guiTexture.color;
                     skill2Color.a = skill2Alpha;
-                    (Skill2).guiTexture.color = skill2Color;
+                    Skill2.guiTexture.color = skill2Color;
                     StartCoroutine_Auto(Investida());
                 }
             } else if (Input.GetButtonUp("Fire1")) { Skill2b = false; skillHoldTimer = 0; }
         }
-        if (Input.GetButtonDown("Fire1") && (Skill3).HitTest(Input.mousePosition)) {
+        if (Input.GetButtonDown("Fire1") && Skill3.HitTest(Input.mousePosition)) {
             tocandoemGUIs = true;
             guiTouchTimer = 0.5f;
             if (folego == 99.9f) Skill3b = true;
@@ -215,9 +215,9 @@ public class Chloe : MonoBehaviour {
                 moveSpeed = 0;
                 if (Input.GetButtonUp("Fire1")) {
                     var skill3Alpha = 0.1f;
-                    var skill3Color = (Skill3).guiTexture.color;
+                    var skill3Color = Skill3.guiTexture.color;
                     skill3Color.a = skill3Alpha;
-                    (Skill3).guiTexture.color = skill3Color;
+                    Skill3.guiTexture.color = skill3Color;
                     StartCoroutine_Auto(SekiShi());
                 }
             } else if (Input.GetButtonUp("Fire1")) { Skill3b = false; skillHoldTimer = 0; }
@@ -225,7 +225,7 @@ public class Chloe : MonoBehaviour {
         // Health is clamped to 0..MaxVida; reaching 0 destroys the hero.
         if (vida > MaxVida) vida = MaxVida;
         if (vida < 0) vida = 0;
-        if (vida == 0) Destroy((gameObject));
+        if (vida == 0) Destroy(gameObject);
         if (attack) {
             // An attack starts only when the timer is exactly 0. Ataque sets it to cooldown, and
             // the clamp below brings it back to 0.
@@ -234,35 +234,35 @@ public class Chloe : MonoBehaviour {
             if (!(attackTimer >= 0)) attackTimer = 0;
         }
         if (atkanim) {
-            (animation).Play("SaintAnim4");
+            animation.Play("SaintAnim4");
             animation["SaintAnim4"].speed = 1;
         }
         if (atkanim2) {
-            (animation).CrossFade("SaintAnim4");
+            animation.CrossFade("SaintAnim4");
             animation["SaintAnim4"].speed = 1;
         }
         if (atkanim3) {
-            (animation).CrossFade("SaintAnim3");
+            animation.CrossFade("SaintAnim3");
             animation["SaintAnim3"].speed = 1;
         }
         if (atkanim4) {
-            (animation).Play("SaintAnim6");
+            animation.Play("SaintAnim6");
             animation["SaintAnim6"].speed = 1;
         }
         // The walk clip plays only while moving faster than 1 unit per second.
         if (!(moveSpeed <= 1)) {
-            (animation).Play("andar_001");
+            animation.Play("andar_001");
             animation["andar_001"].speed = 3;
         }
         var hit = new RaycastHit();
-        var ray = (Camera.main).ScreenPointToRay(Input.mousePosition);
-        var colliders = Physics.OverlapSphere((transform).position, attackRange, layer);
+        var ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        var colliders = Physics.OverlapSphere(transform.position, attackRange, layer);
         // Any collider tagged Enemy within attackRange on the given layers turns attacking on;
         // Ataque turns it off again.
-        for (var i = 0; i < (colliders).Length; i++) if ((colliders[i]).tag == "Enemy") attack = true;
+        for (var i = 0; i < colliders.Length; i++) if (colliders[i].tag == "Enemy") attack = true;
         // Movement stops within 3 units of the target point, and speed is zeroed there too. The
         // distance is measured after the step, so the check uses the previous frame's value.
-        if (!(destinationDistance <= 3f)) myTransform.position = Vector3.MoveTowards(myTransform.position, destinationPosition, moveSpeed * (Time.deltaTime));
+        if (!(destinationDistance <= 3f)) myTransform.position = Vector3.MoveTowards(myTransform.position, destinationPosition, moveSpeed * Time.deltaTime);
         destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
         if (!(destinationDistance >= 3f)) moveSpeed = 0;
         // Move orders are taken only while grounded and not touching a skill button, and only when
@@ -272,18 +272,18 @@ public class Chloe : MonoBehaviour {
             if (grouded) {
                 moveSpeed = 15;
                 Physics.IgnoreLayerCollision(9, 10, false);
-                if (Physics.Raycast(ray, out hit, 200) && (hit.transform).tag == "World") {
+                if (Physics.Raycast(ray, out hit, 200) && hit.transform.tag == "World") {
                     destinationPosition = hit.point;
                     // Faces the target point using the hero's own up vector, which keeps it
                     // upright on the curved planet surface.
-                    myTransform.LookAt(hit.point, (transform).up);
+                    myTransform.LookAt(hit.point, transform.up);
                 }
             }
         }
     }
     public virtual void OnDrawGizmosSelected() {
         Gizmos.color = Color.red;
-        Gizmos.DrawWireSphere((transform).position, attackRange);
+        Gizmos.DrawWireSphere(transform.position, attackRange);
     }
     public virtual IEnumerator Ataque() {
         // Holds attackTimer above zero so no second attack starts while this one runs.
@@ -306,7 +306,7 @@ public class Chloe : MonoBehaviour {
         Seta.active = false;
         yield return new WaitForSeconds(1);
         espiritoVermelho.active = false;
-        Instantiate(Slashobj, Specialatktarget.transform.position, (transform).rotation);
+        Instantiate(Slashobj, Specialatktarget.transform.position, transform.rotation);
         atkanim = false;
         yield return new WaitForSeconds(1);
         espiritoVermelho.active = true;
@@ -325,14 +325,14 @@ public class Chloe : MonoBehaviour {
         espiritoAzulEsp.active = true;
         espiritoAzul.active = false;
         Seta.active = false;
-        Instantiate(SalshAfterRun, (transform).position, (transform).rotation);
+        Instantiate(SalshAfterRun, transform.position, transform.rotation);
         yield return new WaitForSeconds(1);
         atkanim4 = false;
         yield return new WaitForSeconds(7);
         espiritoAzulEsp.active = false;
         espiritoAzul.active = true;
         circularenergiblue.active = false;
-        (rigidbody).velocity = Vector3.zero;
+        rigidbody.velocity = Vector3.zero;
         invensivel = false;
     }
     public virtual IEnumerator SekiShi() {
@@ -357,24 +357,24 @@ public class Chloe : MonoBehaviour {
         shield.active = false;
         espiritoAzul.active = true;
         espiritoVermelho.active = true;
-        (rigidbody).velocity = Vector3.zero;
+        rigidbody.velocity = Vector3.zero;
     }
     public virtual void OnCollisionEnter(Collision collision) {
         // Each pickup is saved to PlayerPrefs at once and its object destroyed.
         if (collision.gameObject.tag == "Diamont") {
             dinheiroDiamont++;
             PlayerPrefs.SetInt("DinheiroDiamont", dinheiroDiamont);
-            Destroy((collision.gameObject));
+            Destroy(collision.gameObject);
         }
         if (collision.gameObject.tag == "Rupe") {
             dinheiroRupe++;
             PlayerPrefs.SetInt("DinheiroRupe", dinheiroRupe);
-            Destroy((collision.gameObject));
+            Destroy(collision.gameObject);
         }
         if (collision.gameObject.tag == "Coin") {
             dinheiro++;
             PlayerPrefs.SetInt("Dinheiro", dinheiro);
-            Destroy((collision.gameObject));
+            Destroy(collision.gameObject);
         }
     }
     /// <summary>
@@ -384,6 +384,6 @@ public class Chloe : MonoBehaviour {
     public virtual void MenosVida() {
         BreakTheDefence = true;
         exposto = 1.5f;
-        Instantiate(TomarDano, (transform).position, (transform).rotation);
+        Instantiate(TomarDano, transform.position, transform.rotation);
     }
 }

@@ -33,20 +33,20 @@ public class ComboHit : MonoBehaviour {
     public virtual void Update() {
         // A label slides toward the origin while shown and back to x = -2 while hidden, easing at
         // Speed per second.
-        if (ShowComboHit[1]) ComboHitObj[1].transform.position = Vector3.Lerp(ComboHitObj[1].transform.position, new Vector3(0, 0, 0), Speed * (Time.deltaTime));
-        if (!ShowComboHit[1]) ComboHitObj[1].transform.position = Vector3.Lerp(ComboHitObj[1].transform.position, new Vector3(-2f, 0, 0), Speed * (Time.deltaTime));
-        if (ShowComboHit[2]) ComboHitObj[2].transform.position = Vector3.Lerp(ComboHitObj[2].transform.position, new Vector3(0, 0, 0), Speed * (Time.deltaTime));
-        if (!ShowComboHit[2]) ComboHitObj[2].transform.position = Vector3.Lerp(ComboHitObj[2].transform.position, new Vector3(-2f, 0, 0), Speed * (Time.deltaTime));
-        if (ShowComboHit[3]) ComboHitObj[3].transform.position = Vector3.Lerp(ComboHitObj[3].transform.position, new Vector3(0, 0, 0), Speed * (Time.deltaTime));
-        if (!ShowComboHit[3]) ComboHitObj[3].transform.position = Vector3.Lerp(ComboHitObj[3].transform.position, new Vector3(-2f, 0, 0), Speed * (Time.deltaTime));
-        if (ShowComboHit[4]) ComboHitObj[4].transform.position = Vector3.Lerp(ComboHitObj[4].transform.position, new Vector3(0, 0, 0), Speed * (Time.deltaTime));
-        if (!ShowComboHit[4]) ComboHitObj[4].transform.position = Vector3.Lerp(ComboHitObj[4].transform.position, new Vector3(-2f, 0, 0), Speed * (Time.deltaTime));
-        if (ShowComboHit[5]) ComboHitObj[5].transform.position = Vector3.Lerp(ComboHitObj[5].transform.position, new Vector3(0, 0, 0), Speed * (Time.deltaTime));
-        if (!ShowComboHit[5]) ComboHitObj[5].transform.position = Vector3.Lerp(ComboHitObj[5].transform.position, new Vector3(-2f, 0, 0), Speed * (Time.deltaTime));
-        if (ShowComboHit[6]) ComboHitObj[6].transform.position = Vector3.Lerp(ComboHitObj[6].transform.position, new Vector3(0, 0, 0), Speed * (Time.deltaTime));
-        if (!ShowComboHit[6]) ComboHitObj[6].transform.position = Vector3.Lerp(ComboHitObj[6].transform.position, new Vector3(-2f, 0, 0), Speed * (Time.deltaTime));
-        if (ShowComboBreak) ComboHitObj[7].transform.position = Vector3.Lerp(ComboHitObj[7].transform.position, new Vector3(0, 0, 0), Speed * (Time.deltaTime));
-        if (!ShowComboBreak) ComboHitObj[7].transform.position = Vector3.Lerp(ComboHitObj[7].transform.position, new Vector3(-2f, 0, 0), Speed * (Time.deltaTime));
+        if (ShowComboHit[1]) ComboHitObj[1].transform.position = Vector3.Lerp(ComboHitObj[1].transform.position, new Vector3(0, 0, 0), Speed * Time.deltaTime);
+        if (!ShowComboHit[1]) ComboHitObj[1].transform.position = Vector3.Lerp(ComboHitObj[1].transform.position, new Vector3(-2f, 0, 0), Speed * Time.deltaTime);
+        if (ShowComboHit[2]) ComboHitObj[2].transform.position = Vector3.Lerp(ComboHitObj[2].transform.position, new Vector3(0, 0, 0), Speed * Time.deltaTime);
+        if (!ShowComboHit[2]) ComboHitObj[2].transform.position = Vector3.Lerp(ComboHitObj[2].transform.position, new Vector3(-2f, 0, 0), Speed * Time.deltaTime);
+        if (ShowComboHit[3]) ComboHitObj[3].transform.position = Vector3.Lerp(ComboHitObj[3].transform.position, new Vector3(0, 0, 0), Speed * Time.deltaTime);
+        if (!ShowComboHit[3]) ComboHitObj[3].transform.position = Vector3.Lerp(ComboHitObj[3].transform.position, new Vector3(-2f, 0, 0), Speed * Time.deltaTime);
+        if (ShowComboHit[4]) ComboHitObj[4].transform.position = Vector3.Lerp(ComboHitObj[4].transform.position, new Vector3(0, 0, 0), Speed * Time.deltaTime);
+        if (!ShowComboHit[4]) ComboHitObj[4].transform.position = Vector3.Lerp(ComboHitObj[4].transform.position, new Vector3(-2f, 0, 0), Speed * Time.deltaTime);
+        if (ShowComboHit[5]) ComboHitObj[5].transform.position = Vector3.Lerp(ComboHitObj[5].transform.position, new Vector3(0, 0, 0), Speed * Time.deltaTime);
+        if (!ShowComboHit[5]) ComboHitObj[5].transform.position = Vector3.Lerp(ComboHitObj[5].transform.position, new Vector3(-2f, 0, 0), Speed * Time.deltaTime);
+        if (ShowComboHit[6]) ComboHitObj[6].transform.position = Vector3.Lerp(ComboHitObj[6].transform.position, new Vector3(0, 0, 0), Speed * Time.deltaTime);
+        if (!ShowComboHit[6]) ComboHitObj[6].transform.position = Vector3.Lerp(ComboHitObj[6].transform.position, new Vector3(-2f, 0, 0), Speed * Time.deltaTime);
+        if (ShowComboBreak) ComboHitObj[7].transform.position = Vector3.Lerp(ComboHitObj[7].transform.position, new Vector3(0, 0, 0), Speed * Time.deltaTime);
+        if (!ShowComboBreak) ComboHitObj[7].transform.position = Vector3.Lerp(ComboHitObj[7].transform.position, new Vector3(-2f, 0, 0), Speed * Time.deltaTime);
         // Each new count restarts the break countdown from comboBreakDuration. If no new hit
         // arrives before it runs out, ComboBracker resets the count.
         if (comboCount == 2) {

@@ -106,11 +106,11 @@ public class EnemyBig : MonoBehaviour
                 animation["AtaqueMagicoHollAnim_002"].speed = 1.5f;
             }
 
-            if (!(BreakTheDefence) && irplayer)
+            if (!BreakTheDefence && irplayer)
             {
                 // Attacks start only when the timer is exactly 0; it counts down only while a
                 // player is marked and the enemy is not stunned.
-                if (destinationDistance < (mindistanceMagic) && attackTimer == 0)
+                if (destinationDistance < mindistanceMagic && attackTimer == 0)
                 {
                     // @Disparando
                     StartCoroutine(Ataque());
@@ -129,9 +129,9 @@ public class EnemyBig : MonoBehaviour
                 animation["AtaqueHollAnim_001"].speed = 1.5f;
             }
 
-            if (!(BreakTheDefence) && irplayer)
+            if (!BreakTheDefence && irplayer)
             {
-                if (destinationDistance < (mindistanceNormal) && attackTimer == 0)
+                if (destinationDistance < mindistanceNormal && attackTimer == 0)
                 {
                     // @Disparando
                     StartCoroutine(Ataqueperto());
@@ -158,49 +158,49 @@ public class EnemyBig : MonoBehaviour
         {
             destinationPosition = inimigomarcado.transform.position;
             destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
-            dir = (destinationPosition - myTransform.position);
+            dir = destinationPosition - myTransform.position;
             // Turns toward the target found at Start, a fraction of the way each frame, while
             // distance is measured to the marked transform.
             Quaternion targetedRotation = Quaternion.LookRotation(target.transform.position - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, targetedRotation, Time.deltaTime);
             // Between the min and Max distances speed keeps its last value; with min 8 and Max 12
             // it stops inside 8 and resumes only beyond 12.
-            if (destinationDistance < (mindistanceMagic))
+            if (destinationDistance < mindistanceMagic)
             {
                 // @Deteneruse
                 moveSpeed = 0;
             }
 
-            if (destinationDistance > (MaxdistanceMagic))
+            if (destinationDistance > MaxdistanceMagic)
             {
                 // @Mover
                 moveSpeed = 10;
             }
 
             // Both branches release the mark beyond 50 units.
-            if (destinationDistance > (50)) inimigomarcado = null;
+            if (destinationDistance > 50) inimigomarcado = null;
         }
 
         if (Normal && irplayer)
         {
             destinationPosition = inimigomarcado.transform.position;
             destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
-            dir = (destinationPosition - myTransform.position);
+            dir = destinationPosition - myTransform.position;
             Quaternion targetedRotationNormal = Quaternion.LookRotation(target.transform.position - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, targetedRotationNormal, Time.deltaTime);
-            if (destinationDistance < (mindistanceNormal))
+            if (destinationDistance < mindistanceNormal)
             {
                 // @Deteneruse
                 moveSpeed = 0;
             }
 
-            if (destinationDistance > (MaxdistanceNormal))
+            if (destinationDistance > MaxdistanceNormal)
             {
                 // @Mover
                 moveSpeed = 10;
             }
 
-            if (destinationDistance > (50)) inimigomarcado = null;
+            if (destinationDistance > 50) inimigomarcado = null;
         }
     }
 
@@ -234,7 +234,7 @@ public class EnemyBig : MonoBehaviour
     public virtual void OnDrawGizmosSelected()
     {
         Gizmos.color = Color.red;
-        Gizmos.DrawWireSphere(transform.position, (DetectionRadius));
+        Gizmos.DrawWireSphere(transform.position, DetectionRadius);
     }
 
     public virtual void OnCollisionEnter(Collision collision)

@@ -98,11 +98,11 @@ public class EnemyGio : MonoBehaviour
                 animation["SaintAnim2"].speed = 1;
             }
 
-            if (!(BreakTheDefence) && irplayer)
+            if (!BreakTheDefence && irplayer)
             {
                 // Attacks start only when the timer is exactly 0; it counts down only while a
                 // player is marked and the enemy is not stunned.
-                if (destinationDistance < (mindistanceMagic) && attackTimer == 0)
+                if (destinationDistance < mindistanceMagic && attackTimer == 0)
                 {
                     // @Disparando
                     StartCoroutine(Ataque());
@@ -121,9 +121,9 @@ public class EnemyGio : MonoBehaviour
                 animation["SaintAnim2"].speed = 1;
             }
 
-            if (!(BreakTheDefence) && irplayer)
+            if (!BreakTheDefence && irplayer)
             {
-                if (destinationDistance < (mindistanceNormal) && attackTimer == 0)
+                if (destinationDistance < mindistanceNormal && attackTimer == 0)
                 {
                     // @Disparando
                     StartCoroutine(Ataqueperto());
@@ -164,20 +164,20 @@ public class EnemyGio : MonoBehaviour
         {
             destinationPosition = inimigomarcado.transform.position;
             destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
-            dir = (destinationPosition - myTransform.position);
+            dir = destinationPosition - myTransform.position;
             // Turns toward the target found at Start, a fraction of the way each frame, while
             // distance is measured to the marked transform.
             Quaternion targetedRotation = Quaternion.LookRotation(target.transform.position - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, targetedRotation, Time.deltaTime);
             // Between the min and Max distances speed keeps its last value, so the enemy neither
             // stops nor restarts there.
-            if (destinationDistance < (mindistanceMagic))
+            if (destinationDistance < mindistanceMagic)
             {
                 // @Deteneruse
                 moveSpeed = 0;
             }
 
-            if (destinationDistance > (MaxdistanceMagic))
+            if (destinationDistance > MaxdistanceMagic)
             {
                 // @Mover
                 moveSpeed = 10;
@@ -185,29 +185,29 @@ public class EnemyGio : MonoBehaviour
 
             // In both modes the mark is dropped beyond 50 units, which ends the chase on the next
             // frame unless the player is detected again.
-            if (destinationDistance > (50)) inimigomarcado = null;
+            if (destinationDistance > 50) inimigomarcado = null;
         }
 
         if (Normal && irplayer)
         {
             destinationPosition = inimigomarcado.transform.position;
             destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
-            dir = (destinationPosition - myTransform.position);
+            dir = destinationPosition - myTransform.position;
             Quaternion targetedRotationNormal = Quaternion.LookRotation(target.transform.position - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, targetedRotationNormal, Time.deltaTime);
-            if (destinationDistance < (mindistanceNormal))
+            if (destinationDistance < mindistanceNormal)
             {
                 // @Deteneruse
                 moveSpeed = 0;
             }
 
-            if (destinationDistance > (MaxdistanceNormal))
+            if (destinationDistance > MaxdistanceNormal)
             {
                 // @Mover
                 moveSpeed = 10;
             }
 
-            if (destinationDistance > (50)) inimigomarcado = null;
+            if (destinationDistance > 50) inimigomarcado = null;
         }
     }
 
@@ -237,7 +237,7 @@ public class EnemyGio : MonoBehaviour
     public virtual void OnDrawGizmosSelected()
     {
         Gizmos.color = Color.red;
-        Gizmos.DrawWireSphere(transform.position, (DetectionRadius));
+        Gizmos.DrawWireSphere(transform.position, DetectionRadius);
     }
 
     public virtual void OnCollisionEnter(Collision collision)

@@ -10,5 +10,5 @@ public class RotateAround1 : MonoBehaviour {
     /// Orbits target around the axis (xx, yy, zz) through target's position, at degrees per second
     /// whatever the frame rate.
     /// </summary>
-    public virtual void Update() => (transform).RotateAround(target.position, new Vector3(xx, yy, zz), degrees * (Time.deltaTime));
+    public virtual void Update() => transform.RotateAround(target.position, new Vector3(xx, yy, zz), degrees * Time.deltaTime);
 }

@@ -7,5 +7,5 @@ public class rotAround : MonoBehaviour {
     /// Orbits around the world up axis through target, at degrees per second whatever the frame
     /// rate.
     /// </summary>
-    public virtual void Update() => (transform).RotateAround(target.position, Vector3.up, degrees * (Time.deltaTime));
+    public virtual void Update() => transform.RotateAround(target.position, Vector3.up, degrees * Time.deltaTime);
 }

@@ -8,5 +8,5 @@ public class rotateobjct : MonoBehaviour {
     /// <summary>
     /// Each field is degrees per second about that axis, scaled by frame time.
     /// </summary>
-    public virtual void Update() => (transform).Rotate(xrot * (Time.deltaTime), yrot * (Time.deltaTime), zrot * (Time.deltaTime));
+    public virtual void Update() => transform.Rotate(xrot * Time.deltaTime, yrot * Time.deltaTime, zrot * Time.deltaTime);
 }
