@@ -124,33 +124,27 @@ public class Chloe : MonoBehaviour {
         // and the skill buttons stay dimmed until then.
         if (!(folego >= 99.9f)) {
             folego += Time.deltaTime * 5;
-            var skill1Alpha = 0.1f;
             var skill1Color = Skill1.guiTexture.color;
-            skill1Color.a = skill1Alpha;
+            skill1Color.a = 0.1f;
             Skill1.guiTexture.color = skill1Color;
-            var skill2Alpha = 0.1f;
             var skill2Color = Skill2.guiTexture.color;
-            skill2Color.a = skill2Alpha;
+            skill2Color.a = 0.1f;
             Skill2.guiTexture.color = skill2Color;
-            var skill3Alpha = 0.1f;
             var skill3Color = Skill3.guiTexture.color;
-            skill3Color.a = skill3Alpha;
+            skill3Color.a = 0.1f;
             Skill3.guiTexture.color = skill3Color;
         }
         // Pin at exactly 99.9 so the equality checks on the skill buttons can pass.
         if (!(folego < 99.9f)) {
             folego = 99.9f;
-            var skill1Alpha = 1;
             var skill1Color = Skill1.guiTexture.color;
-            skill1Color.a = skill1Alpha;
+            skill1Color.a = 1;
             Skill1.guiTexture.color = skill1Color;
-            var skill2Alpha = 1;
             var skill2Color = Skill2.guiTexture.color;
-            skill2Color.a = skill2Alpha;
+            skill2Color.a = 1;
             Skill2.guiTexture.color = skill2Color;
-            var skill3Alpha = 1;
             var skill3Color = Skill3.guiTexture.color;
-            skill3Color.a = skill3Alpha;
+            skill3Color.a = 1;
             Skill3.guiTexture.color = skill3Color;
         }
         // A skill arms only at full stamina. Slash costs 60, Investida 80 and SekiShi 100, so any
@@ -173,9 +167,8 @@ public class Chloe : MonoBehaviour {
                 moveSpeed = 0;
                 Seta.active = true;
                 if (Input.GetButtonUp("Fire1")) {
-                    var skill1Alpha = 0.1f;
                     var skill1Color = Skill1.guiTexture.color;
-                    skill1Color.a = skill1Alpha;
+                    skill1Color.a = 0.1f;
                     Skill1.guiTexture.color = skill1Color;
                     StartCoroutine_Auto(Slash());
                 }
@@ -194,9 +187,8 @@ public class Chloe : MonoBehaviour {
                 moveSpeed = 0;
                 Seta.active = true;
                 if (Input.GetButtonUp("Fire1")) {
-                    var skill2Alpha = 0.1f;
                     var skill2Color = Skill2.guiTexture.color;
-                    skill2Color.a = skill2Alpha;
+                    skill2Color.a = 0.1f;
                     Skill2.guiTexture.color = skill2Color;
                     StartCoroutine_Auto(Investida());
                 }
@@ -214,9 +206,8 @@ public class Chloe : MonoBehaviour {
                 skillHoldTimer = 0;
                 moveSpeed = 0;
                 if (Input.GetButtonUp("Fire1")) {
-                    var skill3Alpha = 0.1f;
                     var skill3Color = Skill3.guiTexture.color;
-                    skill3Color.a = skill3Alpha;
+                    skill3Color.a = 0.1f;
                     Skill3.guiTexture.color = skill3Color;
                     StartCoroutine_Auto(SekiShi());
                 }

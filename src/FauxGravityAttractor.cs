@@ -18,9 +18,7 @@ public class FauxGravityAttractor : MonoBehaviour
     public virtual void Attract(FauxGravityBody body)
     {
         Vector3 gravityDir;
-        gravityDir = new Vector3();
         Vector3 v;
-        v = new Vector3();
 
         Transform t = body.transform;
         Rigidbody rb = body.rigidbody;

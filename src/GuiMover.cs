@@ -12,10 +12,9 @@ public class GuiMover : MonoBehaviour {
 	void Start () 
 	{
 		// The panel starts at x = -3, slides to 0, then on to 3.
-		int i = -3;
-		Vector3 a = MoverGui.transform.position;
-		a.x = i;
-		MoverGui.transform.position = a;
+		Vector3 position = MoverGui.transform.position;
+		position.x = -3;
+		MoverGui.transform.position = position;
 		StartCoroutine (audio ());
 	}
 	

@@ -40,7 +40,6 @@ public class MouseTargetMover : MonoBehaviour
         transform.position = Vector3.Lerp(transform.position, targetPosition, Time.deltaTime * smooth);
 
         RaycastHit hit;
-        hit = new RaycastHit();
 
         // Ray starts 0.25 below the center so it hits the ground under the object and not its own
         // collider.

@@ -83,7 +83,6 @@ public class Move : MonoBehaviour
         float hitdist = 0;
 
         RaycastHit hit;
-        hit = new RaycastHit();
 
         Ray ray = cam.ScreenPointToRay(Input.mousePosition);
         Vector3 t = ray.GetPoint(hitdist);

@@ -158,10 +158,9 @@ PlayerAberto[7] = PlayerPrefs.GetInt ("PlayerLocked7");
 	// Each slot moves this object to its own y, 3 units apart: 1, -2, -5 ... -17.
 	if(PlayerSelecionado==1)
 	{
-	int a = 1;	
-	Vector3 b = transform.position;
-	b.y = a ;
-	transform.position = b;
+	Vector3 position = transform.position;
+	position.y = 1;
+	transform.position = position;
 	PlayerName[1].active = true;
 	
 	
@@ -181,10 +180,9 @@ PlayerAberto[7] = PlayerPrefs.GetInt ("PlayerLocked7");
 	
 if(PlayerSelecionado==2)
 	{
-	int a = -2;	
-	Vector3 b = transform.position;
-	b.y = a ;
-	transform.position = b;
+	Vector3 position = transform.position;
+	position.y = -2;
+	transform.position = position;
 	PlayerName[2].active = true;
 	
 	if(PlayerAberto[2]==0)
@@ -200,10 +198,9 @@ if(PlayerSelecionado==2)
 
 if(PlayerSelecionado==3)
 	{
-	int a = -5;	
-	Vector3 b = transform.position;
-	b.y = a ;
-	transform.position = b;
+	Vector3 position = transform.position;
+	position.y = -5;
+	transform.position = position;
 	PlayerName[3].active = true;
 	
 	if(PlayerAberto[3]==0)
@@ -220,10 +217,9 @@ if(PlayerSelecionado==3)
 
 if(PlayerSelecionado==4)
 	{
-	int a = -8;	
-	Vector3 b = transform.position;
-	b.y = a ;
-	transform.position = b;
+	Vector3 position = transform.position;
+	position.y = -8;
+	transform.position = position;
 	PlayerName[4].active = true;
 	
 	if(PlayerAberto[4]==0)
@@ -239,10 +235,9 @@ if(PlayerSelecionado==4)
 
 if(PlayerSelecionado==5)
 	{
-	int a = -11;	
-	Vector3 b = transform.position;
-	b.y = a ;
-	transform.position = b;
+	Vector3 position = transform.position;
+	position.y = -11;
+	transform.position = position;
 	PlayerName[5].active = true;
 	
 	if(PlayerAberto[5]==0)
@@ -258,10 +253,9 @@ if(PlayerSelecionado==5)
 
 if(PlayerSelecionado==6)
 	{
-	int a = -14;	
-	Vector3 b = transform.position;
-	b.y = a ;
-	transform.position = b;
+	Vector3 position = transform.position;
+	position.y = -14;
+	transform.position = position;
 	PlayerName[6].active = true;
 	
 	if(PlayerAberto[6]==0)
@@ -277,10 +271,9 @@ if(PlayerSelecionado==6)
 
 if(PlayerSelecionado==7)
 	{
-	int a = -17;	
-	Vector3 b = transform.position;
-	b.y = a ;
-	transform.position = b;
+	Vector3 position = transform.position;
+	position.y = -17;
+	transform.position = position;
 	PlayerName[7].active = true;
 	
 	if(PlayerAberto[7]==0)

@@ -74,7 +74,6 @@ public class SelectWorld2 : MonoBehaviour {
 			Worlds [7].collider.enabled = false;
 
 		RaycastHit hit;
-		hit = new RaycastHit();
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
 		// Planets are matched by object name, so each name must equal the scene name loaded for it

@@ -273,7 +273,6 @@ public class Shaw : MonoBehaviour {
 		var plane = new Plane(Vector3.up, myTransform.position);  
 		var dist = 0;
 		RaycastHit hit;
-		hit = new RaycastHit();
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		var hitpoint = ray.GetPoint(dist);
 		var targetRotation = Quaternion.LookRotation(hitpoint - transform.position); 

@@ -14,7 +14,6 @@ public class force : MonoBehaviour
     public virtual void Update()
     {
         RaycastHit hit;
-        hit = new RaycastHit();
 
         // Only while something lies below within 20000 units is the velocity set; otherwise the
         // body keeps its last velocity.
