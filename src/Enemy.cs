@@ -185,21 +185,21 @@ public class Enemy : MonoBehaviour
 		}
 		// Player and Aliado are handled alike. When several match, the last collider in the array
 		// becomes the mark.
-		Collider[] array = Physics.OverlapSphere(transform.position, DetectionRadius, layer);
-		int num = 0;
-		while (num < array.Length)
+		Collider[] objectsAroundMe = Physics.OverlapSphere(transform.position, DetectionRadius, layer);
+		int i = 0;
+		while (i < objectsAroundMe.Length)
 		{
-			if (array[num].tag == "Player")
+			if (objectsAroundMe[i].tag == "Player")
 			{
 				irplayer = true;
-				inimigomarcado = array[num].transform;
+				inimigomarcado = objectsAroundMe[i].transform;
 			}
-			if (array[num].tag == "Aliado")
+			if (objectsAroundMe[i].tag == "Aliado")
 			{
 				irplayer = true;
-				inimigomarcado = array[num].transform;
+				inimigomarcado = objectsAroundMe[i].transform;
 			}
-			num++;
+			i++;
 		}
 		if (Magico)
 		{

@@ -18,7 +18,7 @@ public class FauxGravityAttractor : MonoBehaviour
     public virtual void Attract(FauxGravityBody body)
     {
         Vector3 gravityDir;
-        Vector3 v;
+        Vector3 localUp;
 
         Transform t = body.transform;
         Rigidbody rb = body.rigidbody;
@@ -43,15 +43,15 @@ public class FauxGravityAttractor : MonoBehaviour
         // Only bodies with frozen rotation are turned here, so the physics engine never spins them
         // at the same time.
         if (rb.freezeRotation==true) {
-            v = t.up;
+            localUp = t.up;
 
-            Quaternion dr = Quaternion.FromToRotation(v, gravityDir);
+            Quaternion targetRotation = Quaternion.FromToRotation(localUp, gravityDir);
 
-            dr *= t.rotation;
+            targetRotation *= t.rotation;
 
             // A fixed fraction of 0.1 per step eases the body's up toward the gravity direction
             // instead of snapping it.
-            t.rotation = Quaternion.Slerp(t.rotation, dr, 0.1f);
+            t.rotation = Quaternion.Slerp(t.rotation, targetRotation, 0.1f);
         }
     }
 }

@@ -85,7 +85,7 @@ public class Move : MonoBehaviour
         RaycastHit hit;
 
         Ray ray = cam.ScreenPointToRay(Input.mousePosition);
-        Vector3 t = ray.GetPoint(hitdist);
+        Vector3 target = ray.GetPoint(hitdist);
 
         // Movement stops within 3 units of the destination; a speed of 15 with deltaTime 0.02
         // moves 0.3 units per frame.
@@ -112,11 +112,11 @@ public class Move : MonoBehaviour
 
                     destinationPosition = hit.point;
 
-                    t = hit.point;
+                    target = hit.point;
 
                     // Passing the character's own up keeps it upright on the curved surface while
                     // facing the click.
-                    myTransform.LookAt(t, transform.up);
+                    myTransform.LookAt(target, transform.up);
                 }
             }
         }

@@ -126,8 +126,8 @@ Physics.IgnoreLayerCollision (2,4, true);
 	   Quaternion targetRotation = Quaternion.LookRotation(targetPoint - transform.position);
 	Vector3 groundnormal;
 	 
-	 var h_p2 = (planet.transform.position - transform.position).normalized;
-                        var p_p2 = Vector3.Cross(transform.right, h_p2);
+	 var normal = (planet.transform.position - transform.position).normalized;
+                        var tangent = Vector3.Cross(transform.right, normal);
 
 	// Forward motion uses the distance measured on the previous frame, so the object moves one
 	// more step before stopping.

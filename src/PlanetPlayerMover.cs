@@ -117,7 +117,7 @@ Physics.IgnoreLayerCollision (2,4, true);
 	 Quaternion targetRotation = Quaternion.LookRotation(targetPoint - transform.position);
 	 
 	 
-	 var h_p2 = (planet.transform.position - transform.position).normalized;
+	 var normal = (planet.transform.position - transform.position).normalized;
 	 
 	  
 		// Uses last frame's distance, so one extra step can happen after arrival.
@@ -170,11 +170,11 @@ Physics.IgnoreLayerCollision (2,4, true);
 	
 	 // Only the yaw of the look rotation is copied onto the current rotation, leaving its pitch
 	 // and roll as they were.
-	 float lala = targetRotation.eulerAngles.y;
+	 float yaw = targetRotation.eulerAngles.y;
 	 
-	 Vector3 lala2 = myTransform.rotation.eulerAngles;
-	 lala2.y = lala;
-	 myTransform.rotation = Quaternion.Euler(lala2);			
+	 Vector3 angles = myTransform.rotation.eulerAngles;
+	 angles.y = yaw;
+	 myTransform.rotation = Quaternion.Euler(angles);			
 			}
 		}
 	   

@@ -307,16 +307,16 @@ public class PlayerController : MonoBehaviour {
 		}
 		
 		
-		RaycastHit h;
-		Ray n = Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hit;
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		
 		// Any collider tagged Enemy within attackRange on the chosen layers triggers an automatic
 		// attack.
-		Collider[] x =	Physics.OverlapSphere(transform.position, attackRange, layer);
+		Collider[] hitColliders =	Physics.OverlapSphere(transform.position, attackRange, layer);
 	 					
-		for(int y = 0; y < x.Length; y++)
+		for(int i = 0; i < hitColliders.Length; i++)
 		{
-			if (x[y].tag == "Enemy"){
+			if (hitColliders[i].tag == "Enemy"){
 				attack = true;
 			}
 		}
@@ -350,11 +350,11 @@ public class PlayerController : MonoBehaviour {
 	            	Physics.IgnoreLayerCollision(9, 10, false);//para Seta mover
 			
 		    		// Only hits on the World object within 200 units set a destination.
-		    		if(Physics.Raycast(n, out h, 200) && h.transform.tag == "World"){
-	            	 destinationPosition = h.point;               
+		    		if(Physics.Raycast(ray, out hit, 200) && hit.transform.tag == "World"){
+	            	 destinationPosition = hit.point;               
 
-					Vector3 t = h.point;  
-					myTransform.LookAt(t, transform.up);
+					Vector3 target = hit.point;  
+					myTransform.LookAt(target, transform.up);
 	        	}
 	    	}
 		}

@@ -283,8 +283,8 @@ public class Shaw : MonoBehaviour {
 				attack = true; 	
 		}   
 		Vector3 normalR = Vector3.zero;
-		var upV = (planet.transform.position - transform.position).normalized;
-		var rightV = Vector3.Cross (transform.right, upV);
+		var normal = (planet.transform.position - transform.position).normalized;
+		var tangent = Vector3.Cross (transform.right, normal);
 		// Uses the distance from the previous frame, since it is recomputed below. Within 3 units
 		// the speed drops to 0, so the player stops about 3 units from the tapped point.
 		if(destinationDistance > 3){
