@@ -111,7 +111,7 @@ public class Enemy : MonoBehaviour
 		}
 		if (vida == 0)
 		{
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 		if (Magico)
 		{
@@ -315,7 +315,7 @@ public class Enemy : MonoBehaviour
 		attackTimer = cooldown;
 		atkanim = true;
 		yield return new WaitForSeconds(1);
-		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(atk, atktarget.transform.position, transform.rotation);
+		GameObject clone = (GameObject)Instantiate(atk, atktarget.transform.position, transform.rotation);
 		atkanim = false;
 	}
 
@@ -324,7 +324,7 @@ public class Enemy : MonoBehaviour
 		attackTimer = cooldown;
 		atkanim = true;
 		yield return new WaitForSeconds(1);
-		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(atkperto, atktarget.transform.position, transform.rotation);
+		GameObject clone = (GameObject)Instantiate(atkperto, atktarget.transform.position, transform.rotation);
 		atkanim = false;
 	}
 

@@ -13,8 +13,8 @@ public class SelectWorld2 : MonoBehaviour {
 	public GUITexture Back;
 	public AudioSource Sound;
 	public void Awake () {
-		// -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on while the menu is open.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen on while the menu is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		MundoAberto[2] = PlayerPrefs.GetInt ("WorldLocked2");
 		MundoAberto[3] = PlayerPrefs.GetInt ("WorldLocked3");
 		MundoAberto[4] = PlayerPrefs.GetInt ("WorldLocked4");
