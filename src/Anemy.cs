@@ -71,11 +71,11 @@ public class Anemy : MonoBehaviour
 		{
 			confuse.active = true;
 			moveSpeed = 0;
-			if (!(exposto <= 0))
+			if (exposto > 0)
 			{
 				exposto -= Time.deltaTime;
 			}
-			if (!(exposto >= 0))
+			if (exposto < 0)
 			{
 				exposto = 0;
 			}
@@ -139,7 +139,7 @@ public class Anemy : MonoBehaviour
 			{
 				if (irplayer)
 				{
-					if (!(destinationDistance >= mindistanceMagic))
+					if (destinationDistance < mindistanceMagic)
 					{
 						// An attack starts only when the timer is exactly 0. The clamp below
 						// brings it back to 0 after the cooldown.
@@ -148,11 +148,11 @@ public class Anemy : MonoBehaviour
 							StartCoroutine(Ataque());
 						}
 					}
-					if (!(attackTimer <= 0))
+					if (attackTimer > 0)
 					{
 						attackTimer -= Time.deltaTime;
 					}
-					if (!(attackTimer >= 0))
+					if (attackTimer < 0)
 					{
 						attackTimer = 0;
 					}
@@ -170,18 +170,18 @@ public class Anemy : MonoBehaviour
 			{
 				if (irplayer)
 				{
-					if (!(destinationDistance >= mindistanceNormal))
+					if (destinationDistance < mindistanceNormal)
 					{
 						if (attackTimer == 0)
 						{
 							StartCoroutine(Ataqueperto());
 						}
 					}
-					if (!(attackTimer <= 0))
+					if (attackTimer > 0)
 					{
 						attackTimer -= Time.deltaTime;
 					}
-					if (!(attackTimer >= 0))
+					if (attackTimer < 0)
 					{
 						attackTimer = 0;
 					}
@@ -227,17 +227,17 @@ public class Anemy : MonoBehaviour
 				dir = destinationPosition - myTransform.position;
 				var normalLookRotation = Quaternion.LookRotation(target.transform.position - transform.position);
 				transform.rotation = Quaternion.Slerp(transform.rotation, normalLookRotation, Time.deltaTime);
-				if (!(destinationDistance >= mindistanceNormal))
+				if (destinationDistance < mindistanceNormal)
 				{
 					moveSpeed = 0;
 				}
-				if (!(destinationDistance <= MaxdistanceNormal))
+				if (destinationDistance > MaxdistanceNormal)
 				{
 					moveSpeed = 10;
 				}
 				raiva.active = true;
 				// Beyond 20 units the target is dropped, and irplayer clears on the next frame.
-				if (!(destinationDistance <= 20))
+				if (destinationDistance > 20)
 				{
 					inimigomarcado = null;
 					raiva.active = false;

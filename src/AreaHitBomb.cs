@@ -32,7 +32,7 @@ public class AreaHitBomb : MonoBehaviour
 			// Matching is by instantiated name, so only clones of these prefabs are hit.
 			if (colliders[k].name == "Zero(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var zero = (Zero)obj.GetComponent(typeof(Zero));
 					zero.vida = zero.vida - atkdano;
@@ -47,7 +47,7 @@ public class AreaHitBomb : MonoBehaviour
 			}
 			if (colliders[k].name == "Oraf(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var oraf = (Oraf)obj.GetComponent(typeof(Oraf));
 					oraf.vida = oraf.vida - atkdano;
@@ -59,7 +59,7 @@ public class AreaHitBomb : MonoBehaviour
 			}
 			if (colliders[k].name == "Chloe(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var chloe = (Chloe)obj.GetComponent(typeof(Chloe));
 					chloe.vida = chloe.vida - atkdano;
@@ -71,7 +71,7 @@ public class AreaHitBomb : MonoBehaviour
 			}
 			if (colliders[k].name == "Kura(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var kura = (Kura)obj.GetComponent(typeof(Kura));
 					kura.vida = kura.vida - atkdano;
@@ -83,7 +83,7 @@ public class AreaHitBomb : MonoBehaviour
 			}
 			if (colliders[k].name == "Koga(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var koga = (Koga)obj.GetComponent(typeof(Koga));
 					koga.vida = koga.vida - atkdano;
@@ -95,7 +95,7 @@ public class AreaHitBomb : MonoBehaviour
 			}
 			if (colliders[k].name == "Shaw(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var shaw = (Shaw)obj.GetComponent(typeof(Shaw));
 					shaw.vida = shaw.vida - atkdano;
@@ -107,7 +107,7 @@ public class AreaHitBomb : MonoBehaviour
 			}
 			if (colliders[k].name == "Gio(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var playerController = (PlayerController)obj.GetComponent(typeof(PlayerController));
 					playerController.vida = playerController.vida - atkdano;

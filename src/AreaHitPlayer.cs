@@ -40,7 +40,7 @@ public class AreaHitPlayer : MonoBehaviour
 			tim += Time.deltaTime;
 			if (colliders[k].tag == "Enemy")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var enemy = (Anemy)obj.GetComponent(typeof(Anemy));
 					// After the first contact the radius is 0, so only colliders at the centre
@@ -58,7 +58,7 @@ public class AreaHitPlayer : MonoBehaviour
 					{
 						// Killing needs exposto below 4. With cooldown 5, that means more than 1
 						// second after the stun.
-						if (!(enemy.exposto >= 4))
+						if (enemy.exposto < 4)
 						{
 							tim = 0;
 							obj.rigidbody.velocity = obj.transform.forward * -10f;

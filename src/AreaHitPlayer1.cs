@@ -40,7 +40,7 @@ public class AreaHitPlayer1 : MonoBehaviour
 			tim += Time.deltaTime;
 			if (colliders[k].name == "HollowMini1(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var miniEnemy = (Anemy)obj.GetComponent(typeof(Anemy));
 					miniEnemy.vida = miniEnemy.vida - atkdano;
@@ -55,7 +55,7 @@ public class AreaHitPlayer1 : MonoBehaviour
 			}
 			if (colliders[k].name == "HollowMini3(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var otherMiniEnemy = (Anemy)obj.GetComponent(typeof(Anemy));
 					otherMiniEnemy.vida = otherMiniEnemy.vida - atkdano;
@@ -69,7 +69,7 @@ public class AreaHitPlayer1 : MonoBehaviour
 			}
 			if (colliders[k].name == "HollowBig1(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var bigEnemy = (EnemyBig)obj.GetComponent(typeof(EnemyBig));
 					bigEnemy.vida = bigEnemy.vida - atkdano;
@@ -83,7 +83,7 @@ public class AreaHitPlayer1 : MonoBehaviour
 			}
 			if (colliders[k].name == "HollowBig2(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var otherBigEnemy = (EnemyBig)obj.GetComponent(typeof(EnemyBig));
 					otherBigEnemy.vida = otherBigEnemy.vida - atkdano;
@@ -97,7 +97,7 @@ public class AreaHitPlayer1 : MonoBehaviour
 			}
 			if (colliders[k].name == "EnemyGio(Clone)")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var enemyGio = (EnemyGio)obj.GetComponent(typeof(EnemyGio));
 					enemyGio.vida = enemyGio.vida - atkdano;
@@ -112,7 +112,7 @@ public class AreaHitPlayer1 : MonoBehaviour
 			// The name has no "(Clone)", so only a portal placed in the scene directly matches.
 			if (colliders[k].name == "PortalDimensional")
 			{
-				if (!(tim <= timedur))
+				if (tim > timedur)
 				{
 					var portal = (PortalDimensional)obj.GetComponent(typeof(PortalDimensional));
 					portal.vida = portal.vida - atkdano;

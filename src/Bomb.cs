@@ -12,7 +12,7 @@ public class Bomb : MonoBehaviour {
         timerBomb.text = TimerB.ToString("0");
         // Clamp so the equality test below can fire: 0.02 left minus a 0.03 frame gives -0.01,
         // which becomes 0.
-        if (!(TimerB >= 0)) TimerB = 0;
+        if (TimerB < 0) TimerB = 0;
         if (TimerB == 0) Explode();
     }
     public virtual void Explode() {

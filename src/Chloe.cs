@@ -107,22 +107,22 @@ public class Chloe : MonoBehaviour {
         if (guiTouchTimer == 0) tocandoemGUIs = false;
         // While the timer runs, ground taps do not move the hero, so a press on a skill button is
         // not also read as a move order.
-        if (!(guiTouchTimer <= 0)) {
+        if (guiTouchTimer > 0) {
             tocandoemGUIs = true;
             guiTouchTimer -= Time.deltaTime;
-            if (!(guiTouchTimer >= 0)) guiTouchTimer = 0;
+            if (guiTouchTimer < 0) guiTouchTimer = 0;
         }
         // Set by MenosVida; the comic hit effect stays visible for exposto seconds, 1.5 after each
         // hit.
         if (BreakTheDefence) {
             ComicHitEffect.active = true;
-            if (!(exposto <= 0)) exposto -= Time.deltaTime;
-            if (!(exposto >= 0)) exposto = 0;
+            if (exposto > 0) exposto -= Time.deltaTime;
+            if (exposto < 0) exposto = 0;
             if (exposto == 0) BreakTheDefence = false;
         } else ComicHitEffect.active = false;
         // Stamina regains 5 per second. From 0 it takes about 20 seconds to reach the 99.9 cap,
         // and the skill buttons stay dimmed until then.
-        if (!(folego >= 99.9f)) {
+        if (folego < 99.9f) {
             folego += Time.deltaTime * 5;
             var skill1Color = Skill1.guiTexture.color;
             skill1Color.a = 0.1f;
@@ -135,7 +135,7 @@ public class Chloe : MonoBehaviour {
             Skill3.guiTexture.color = skill3Color;
         }
         // Pin at exactly 99.9 so the equality checks on the skill buttons can pass.
-        if (!(folego < 99.9f)) {
+        if (folego >= 99.9f) {
             folego = 99.9f;
             var skill1Color = Skill1.guiTexture.color;
             skill1Color.a = 1;
@@ -158,7 +158,7 @@ public class Chloe : MonoBehaviour {
             skillHoldTimer += Time.deltaTime;
             // Holding the press for more than half a second enters aim mode; releasing the button
             // then fires the skill.
-            if (!(skillHoldTimer <= 0.5f)) ModoDeMira = true;
+            if (skillHoldTimer > 0.5f) ModoDeMira = true;
             if (ModoDeMira) {
                 // The hold timer is reset on every frame in aim mode, so it counts again from zero
                 // for the next skill.
@@ -181,7 +181,7 @@ public class Chloe : MonoBehaviour {
         }
         if (Skill2b) {
             skillHoldTimer += Time.deltaTime;
-            if (!(skillHoldTimer <= 0.5f)) ModoDeMira = true;
+            if (skillHoldTimer > 0.5f) ModoDeMira = true;
             if (ModoDeMira) {
                 skillHoldTimer = 0;
                 moveSpeed = 0;
@@ -201,7 +201,7 @@ public class Chloe : MonoBehaviour {
         }
         if (Skill3b) {
             skillHoldTimer += Time.deltaTime;
-            if (!(skillHoldTimer <= 0.5f)) ModoDeMira = true;
+            if (skillHoldTimer > 0.5f) ModoDeMira = true;
             if (ModoDeMira) {
                 skillHoldTimer = 0;
                 moveSpeed = 0;
@@ -221,8 +221,8 @@ public class Chloe : MonoBehaviour {
             // An attack starts only when the timer is exactly 0. Ataque sets it to cooldown, and
             // the clamp below brings it back to 0.
             if (attackTimer == 0) StartCoroutine_Auto(Ataque());
-            if (!(attackTimer <= 0)) attackTimer -= Time.deltaTime;
-            if (!(attackTimer >= 0)) attackTimer = 0;
+            if (attackTimer > 0) attackTimer -= Time.deltaTime;
+            if (attackTimer < 0) attackTimer = 0;
         }
         if (atkanim) {
             animation.Play("SaintAnim4");
@@ -241,7 +241,7 @@ public class Chloe : MonoBehaviour {
             animation["SaintAnim6"].speed = 1;
         }
         // The walk clip plays only while moving faster than 1 unit per second.
-        if (!(moveSpeed <= 1)) {
+        if (moveSpeed > 1) {
             animation.Play("andar_001");
             animation["andar_001"].speed = 3;
         }
@@ -253,9 +253,9 @@ public class Chloe : MonoBehaviour {
         for (var i = 0; i < colliders.Length; i++) if (colliders[i].tag == "Enemy") attack = true;
         // Movement stops within 3 units of the target point, and speed is zeroed there too. The
         // distance is measured after the step, so the check uses the previous frame's value.
-        if (!(destinationDistance <= 3f)) myTransform.position = Vector3.MoveTowards(myTransform.position, destinationPosition, moveSpeed * Time.deltaTime);
+        if (destinationDistance > 3f) myTransform.position = Vector3.MoveTowards(myTransform.position, destinationPosition, moveSpeed * Time.deltaTime);
         destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
-        if (!(destinationDistance >= 3f)) moveSpeed = 0;
+        if (destinationDistance < 3f) moveSpeed = 0;
         // Move orders are taken only while grounded and not touching a skill button, and only when
         // the ray hits something tagged World within 200 units.
         if (Input.GetButton("Fire1") && !tocandoemGUIs) {

@@ -54,8 +54,8 @@ public class ComboHit : MonoBehaviour {
             // Started every frame while the count holds, so the label keeps being shown until
             // showCombo seconds after the count changes.
             StartCoroutine_Auto(ShowTime2());
-            if (!(timetobreak <= 0)) timetobreak -= Time.deltaTime;
-            if (!(timetobreak >= 0)) timetobreak = 0;
+            if (timetobreak > 0) timetobreak -= Time.deltaTime;
+            if (timetobreak < 0) timetobreak = 0;
             // Fires while the timer stays at 0 and the count is unchanged, which can be for more
             // than one frame before the shared count is reread.
             if (timetobreak == 0) StartCoroutine_Auto(ComboBracker());
@@ -63,29 +63,29 @@ public class ComboHit : MonoBehaviour {
         if (comboCount == 3) {
             if (timetobreak == 0) timetobreak = comboBreakDuration;
             StartCoroutine_Auto(ShowTime3());
-            if (!(timetobreak <= 0)) timetobreak -= Time.deltaTime;
-            if (!(timetobreak >= 0)) timetobreak = 0;
+            if (timetobreak > 0) timetobreak -= Time.deltaTime;
+            if (timetobreak < 0) timetobreak = 0;
             if (timetobreak == 0) StartCoroutine_Auto(ComboBracker());
         }
         if (comboCount == 4) {
             if (timetobreak == 0) timetobreak = comboBreakDuration;
             StartCoroutine_Auto(ShowTime4());
-            if (!(timetobreak <= 0)) timetobreak -= Time.deltaTime;
-            if (!(timetobreak >= 0)) timetobreak = 0;
+            if (timetobreak > 0) timetobreak -= Time.deltaTime;
+            if (timetobreak < 0) timetobreak = 0;
             if (timetobreak == 0) StartCoroutine_Auto(ComboBracker());
         }
         if (comboCount == 5) {
             if (timetobreak == 0) timetobreak = comboBreakDuration;
             StartCoroutine_Auto(ShowTime5());
-            if (!(timetobreak <= 0)) timetobreak -= Time.deltaTime;
-            if (!(timetobreak >= 0)) timetobreak = 0;
+            if (timetobreak > 0) timetobreak -= Time.deltaTime;
+            if (timetobreak < 0) timetobreak = 0;
             if (timetobreak == 0) StartCoroutine_Auto(ComboBracker());
         }
         if (comboCount == 6) {
             if (timetobreak == 0) timetobreak = comboBreakDuration;
             StartCoroutine_Auto(ShowTime6());
-            if (!(timetobreak <= 0)) timetobreak -= Time.deltaTime;
-            if (!(timetobreak >= 0)) timetobreak = 0;
+            if (timetobreak > 0) timetobreak -= Time.deltaTime;
+            if (timetobreak < 0) timetobreak = 0;
             if (timetobreak == 0) StartCoroutine_Auto(ComboBracker());
         }
     }

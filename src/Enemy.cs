@@ -117,7 +117,7 @@ public class Enemy : MonoBehaviour
 		{
 			// destinationDistance is computed further down, so this attack check uses last frame's
 			// distance.
-			if (irplayer && !(destinationDistance >= mindistanceMagic))
+			if (irplayer && destinationDistance < mindistanceMagic)
 			{
 				// The exact zero test relies on the clamp below. Ataque sets the timer to cooldown
 				// at once, so with cooldown 5 an attack starts about every 5 s while in range.
@@ -125,26 +125,26 @@ public class Enemy : MonoBehaviour
 				{
 					StartCoroutine(Ataque());
 				}
-				if (!(attackTimer <= 0f))
+				if (attackTimer > 0f)
 				{
 					attackTimer -= Time.deltaTime;
 				}
-				if (!(attackTimer >= 0f))
+				if (attackTimer < 0f)
 				{
 					attackTimer = 0f;
 				}
 			}
-			if (irtorre && !(destinationDistance >= mindistanceMagic))
+			if (irtorre && destinationDistance < mindistanceMagic)
 			{
 				if (attackTimer == 0f)
 				{
 					StartCoroutine(Ataque());
 				}
-				if (!(attackTimer <= 0f))
+				if (attackTimer > 0f)
 				{
 					attackTimer -= Time.deltaTime;
 				}
-				if (!(attackTimer >= 0f))
+				if (attackTimer < 0f)
 				{
 					attackTimer = 0f;
 				}
@@ -152,32 +152,32 @@ public class Enemy : MonoBehaviour
 		}
 		if (Normal)
 		{
-			if (irplayer && !(destinationDistance >= mindistanceNormal))
+			if (irplayer && destinationDistance < mindistanceNormal)
 			{
 				if (attackTimer == 0f)
 				{
 					StartCoroutine(Ataque());
 				}
-				if (!(attackTimer <= 0f))
+				if (attackTimer > 0f)
 				{
 					attackTimer -= Time.deltaTime;
 				}
-				if (!(attackTimer >= 0f))
+				if (attackTimer < 0f)
 				{
 					attackTimer = 0f;
 				}
 			}
-			if (irtorre && !(destinationDistance >= mindistanceNormal))
+			if (irtorre && destinationDistance < mindistanceNormal)
 			{
 				if (attackTimer == 0f)
 				{
 					StartCoroutine(Ataqueperto());
 				}
-				if (!(attackTimer <= 0f))
+				if (attackTimer > 0f)
 				{
 					attackTimer -= Time.deltaTime;
 				}
-				if (!(attackTimer >= 0f))
+				if (attackTimer < 0f)
 				{
 					attackTimer = 0f;
 				}
@@ -211,7 +211,7 @@ public class Enemy : MonoBehaviour
 				dir = destinationPosition - myTransform.position;
 				// A mark beyond the max distance hands control back to the tower branch, which
 				// then clears irplayer.
-				if (!(destinationDistance <= MaxdistanceMagic))
+				if (destinationDistance > MaxdistanceMagic)
 				{
 					irtorre = true;
 				}
@@ -224,7 +224,7 @@ public class Enemy : MonoBehaviour
 				destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
 				dir = destinationPosition - myTransform.position;
 			}
-			if (irplayer && !(destinationDistance <= mindistanceMagic) && !(destinationDistance >= MaxdistanceMagic))
+			if (irplayer && destinationDistance > mindistanceMagic && destinationDistance < MaxdistanceMagic)
 			{
 				moveSpeed = 10;
 			}
@@ -237,7 +237,7 @@ public class Enemy : MonoBehaviour
 				destinationPosition = inimigomarcado.transform.position;
 				destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
 				dir = destinationPosition - myTransform.position;
-				if (!(destinationDistance <= MaxdistanceNormal))
+				if (destinationDistance > MaxdistanceNormal)
 				{
 					irtorre = true;
 				}
@@ -250,7 +250,7 @@ public class Enemy : MonoBehaviour
 				destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
 				dir = destinationPosition - myTransform.position;
 			}
-			if (irplayer && !(destinationDistance <= mindistanceNormal) && !(destinationDistance >= MaxdistanceNormal))
+			if (irplayer && destinationDistance > mindistanceNormal && destinationDistance < MaxdistanceNormal)
 			{
 				moveSpeed = 10;
 			}

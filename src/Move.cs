@@ -71,11 +71,11 @@ public class Move : MonoBehaviour
         if (vida == 0)Destroy(gameObject);
 
         if (attack == true) {
-            if (!(attackTimer <= 0)) attackTimer -= Time.deltaTime;
-            if (!(attackTimer >= 0)) attackTimer = 0;
+            if (attackTimer > 0) attackTimer -= Time.deltaTime;
+            if (attackTimer < 0) attackTimer = 0;
         }
 
-        if (!(moveSpeed <= 1)) {
+        if (moveSpeed > 1) {
             animation.Play("andar_001");
             animation["andar_001"].speed = 3;
         }
@@ -89,11 +89,11 @@ public class Move : MonoBehaviour
 
         // Movement stops within 3 units of the destination; a speed of 15 with deltaTime 0.02
         // moves 0.3 units per frame.
-        if (!(destinationDistance <= 3.0f)) myTransform.position = Vector3.MoveTowards(myTransform.position, destinationPosition, moveSpeed * Time.deltaTime);
+        if (destinationDistance > 3.0f) myTransform.position = Vector3.MoveTowards(myTransform.position, destinationPosition, moveSpeed * Time.deltaTime);
         destinationDistance = Vector3.Distance(destinationPosition, myTransform.position);
 
         // Speed is zeroed under 3 units, where moving halts, so the walk clip stops there too.
-        if (!(destinationDistance >= 3.0f)) {
+        if (destinationDistance < 3.0f) {
             moveSpeed = 0;
         }
 

@@ -82,7 +82,7 @@ public class StarNavi : MonoBehaviour {
 	if (tGUI > 0) {
 			tocandoemGUIs = true;
 			tGUI -= Time.deltaTime;
-			if (!(tGUI >= 0))
+			if (tGUI < 0)
 					tGUI = 0;
 	}
 
