@@ -8,10 +8,6 @@ public class FauxGravityBody : MonoBehaviour
     public GameObject attrav;
     public int grounded;
 
-    public FauxGravityBody()
-    {
-    }
-
     public virtual void Start()
     {
         // Gravity is switched off so only the attractor's pull acts; the first object tagged

@@ -8,10 +8,6 @@ public class FauxGravityBody1 : MonoBehaviour
 
     public GameObject attrav;
 
-    public FauxGravityBody1()
-    {
-    }
-
     public virtual void Start()
     {
         // Rotation is frozen so only attract() turns the body, keeping its up aligned with the

@@ -9,10 +9,6 @@ public class FauxGravitySwitch : MonoBehaviour
     public bool OnExitActive;
     public FauxGravityAttractor OnExitSetAttractor;
 
-    public FauxGravitySwitch()
-    {
-    }
-
     /// <summary>
     /// On touching this collider a body is handed to OnEnterSetAttractor; only bodies with
     /// FauxGravityBody are affected.

@@ -9,10 +9,6 @@ public class ParentiadorSemY : MonoBehaviour
     public bool CopyRotationY;
     public bool CopyRotationZ;
 
-    public ParentiadorSemY()
-    {
-    }
-
     public virtual void Start()
     {
         target = GameObject.FindWithTag("Player").transform;

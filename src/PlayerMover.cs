@@ -6,10 +6,6 @@ public class PlayerMover : MonoBehaviour
     public float movespeed;
     public Vector3 movedir;
 
-    public PlayerMover()
-    {
-    }
-
     public virtual void Start()
     {
     }

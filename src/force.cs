@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class force : MonoBehaviour
 {
-    public force()
-    {
-    }
-
     public virtual void Start()
     {
     }
